@@ -1152,6 +1152,7 @@ public class MedielerController : MonoBehaviour
             {
                 sistemaConstruccio.EstaConstruint(isBuilding);
                 AccionsMedieler();
+                ObrirInventariVell();
                 
                 
             }
@@ -1276,6 +1277,10 @@ public class MedielerController : MonoBehaviour
 
     private void EnterBuildMode()
     {
+        if (Input.GetKeyDown(KeyCode.B))
+        {
+            isBuilding = true;
+        }
     }
 
     protected virtual void EstatTeclesMovimentEvent()

@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of buildable object.
+/// </summary>
+public enum ConstructTypes
+{
+    Generic
+}

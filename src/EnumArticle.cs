@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of article a resource is.
+/// </summary>
+public enum EnumArticle
+{
+    Generic
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Job tiers.
+/// </summary>
+public enum EnumFeina
+{
+    Basica,
+    Avançada,
+    Corrupte
+}

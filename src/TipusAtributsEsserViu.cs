@@ -1,0 +1,43 @@
+/// <summary>
+/// Skill ids of a living being, by group: physical (impacte derives from força), labour, then corrupt.
+/// </summary>
+public enum TipusAtributsEsserViu
+{
+    cardio,
+    recuperacio,
+    força,
+    resistencia,
+    constitucio,
+    destresa,
+    precisio,
+    visibilitat,
+    sensibilitat,
+    carisma,
+    negociacio,
+    inteligencia,
+    impacte,
+    llenyetaire,
+    mineral,
+    cultiu,
+    criança,
+    confeccio,
+    cuina,
+    construccio,
+    metalls,
+    fusta,
+    seguretat,
+    comerciant,
+    caçador,
+    medicina,
+    oci,
+    alquimista,
+    artista,
+    monjo,
+    professor,
+    traficant,
+    mercenari,
+    manipulador,
+    explotador,
+    enginyer,
+    lladre
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of living being.
+/// </summary>
+public enum TipusEsserViu
+{
+    Medieler,
+    Animal,
+    Monstre
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Genders of a character's skin.
+/// </summary>
+public enum TipusGenere
+{
+    Generic
+}

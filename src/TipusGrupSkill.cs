@@ -1,0 +1,9 @@
+/// <summary>
+/// Groups of skills.
+/// </summary>
+public enum TipusGrupSkill
+{
+    Fisica,
+    Laboral,
+    Corrupte
+}

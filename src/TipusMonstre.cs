@@ -1,0 +1,8 @@
+/// <summary>
+/// Who controls a creature: myself is the player.
+/// </summary>
+public enum TipusMonstre
+{
+    NonPlayer,
+    myself
+}
