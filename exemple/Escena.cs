@@ -30,6 +30,8 @@ public class Escena
     public DestruibleController Destruible;
     public ShopController Botiga;
     public SistemaConstruccio Construccio;
+    public PartArmadura Casc;
+    public Vestimenta Tunica;
 
     // Prefab assets shared by the scene's objects.
     private ParticleSystem sangCop;
@@ -40,11 +42,15 @@ public class Escena
     public static Escena Construir()
     {
         Host.Reset();
+        // A fresh start of the game: no wave running yet (a static flag of the zones).
+        typeof(EnemyWaves).GetField("spawnActivated", System.Reflection.BindingFlags.NonPublic
+            | System.Reflection.BindingFlags.Static).SetValue(null, false);
         var e = new Escena();
         e.sangCop = Prefab(Nou("SangCop", null)).AddComponent<ParticleSystem>();
         e.sangEsquitx = Prefab(Nou("SangEsquitx", null)).AddComponent<VisualEffect>();
         e.cristall = Nou("CristallFloodies", null);
-        e.cristall.AddComponent<SphereCollider>().isTrigger = true;
+        e.cristall.AddComponent<SphereCollider>();
+        e.cristall.AddComponent<Rigidbody>();
         e.cristall.AddComponent<Sorra>();
         Prefab(e.cristall);
         GameObject marcador = Nou("MarcadorObjectiu", null);
@@ -75,10 +81,18 @@ public class Escena
         e.Anim = jug.GetComponent<Animator>();
         e.Controlador = jug.GetComponent<CharacterController>();
         jug.AddComponent<SoFloodiesView>().FloodiesView = So("floodiesView");
+        jug.AddComponent<CountDown>();
+        // The floodies view's particles, and its sand time on the sand clock's tick mesh.
+        Nou("ParticulesFloodies", jug.transform).AddComponent<ParticleSystem>().gameObject.AddComponent<ActivatePartSystWhenFloodiesView>();
+        var tempsSorra = Nou("FloodSandTime", jug.transform).AddComponent<FloodSandTime>();
+        tempsSorra.desgastFloodiesCombat = 2000;
+        tempsSorra.tic = Nou("Tics", tempsSorra.transform).AddComponent<Tics>();
+        tempsSorra.tic.gameObject.AddComponent<SkinnedMeshRenderer>().sharedMaterial = Mat("SorraTemps", "Shader Graphs/FloodiesSand");
         MedielerController med = e.Medieler = jug.AddComponent<MedielerController>();
         jug.AddComponent<RecollirObjectesController>();
         med.gameOptions = jug.AddComponent<GameOptions>();
         jug.AddComponent<ShopClient>();
+        jug.AddComponent<LookAtMouse>().speed = 10;
         med.Ground = 1 << CapaTerra;
         GameObject focus = Trigger("TargetEnemies", jug.transform, 10);
         var objectius = focus.AddComponent<TargetEnemies>();
@@ -160,9 +174,19 @@ public class Escena
         e.Construccio.layer = 1 << CapaTerra;
 
         // The enemy prefab, its zone and the spawner with its torch.
-        GameObject bandit = e.Criatura("Bandit", Vector3.zero, false, out _);
+        GameObject bandit = e.Criatura("Bandit", Vector3.zero, false, out Transform capBandit);
         bandit.tag = "Bandit";
-        bandit.AddComponent<SpawnArmadures>().armadures = new GameObject[0];
+        bandit.GetComponent<RagdollController>().ActivarFloodies = true;
+        MembreTallable(capBandit, TipusArmadura.Cap);
+        // One armour prefab per tier, Pobre to Reial, for SpawnArmadures.
+        var armadures = new GameObject[5];
+        for (int i = 0; i < armadures.Length; i++)
+        {
+            armadures[i] = NovaArmadura("Armadura" + i, TipusArmadura.TroncSuperior, Vector3.zero);
+            armadures[i].GetComponent<CategoriaObjecte>().classeObjecte = (TipusCategoriaObjecte)i;
+            Prefab(armadures[i]);
+        }
+        bandit.AddComponent<SpawnArmadures>().armadures = armadures;
         e.EnemicPrefab = bandit.AddComponent<MedielerEnemicController>();
         e.EnemicPrefab.Ground = 1 << CapaTerra;
         e.EnemicPrefab.esserEnemic = bandit.GetComponent<EsserViuController>();
@@ -220,6 +244,11 @@ public class Escena
         e.Botiga = botiga.AddComponent<ShopController>();
         e.Botiga.posicio = Nou("Aparador", botiga.transform, 0, 1, 0).transform;
 
+        // A helmet and a tunic on the floor by the player, low enough to step over.
+        e.Casc = NovaArmadura("Casc", TipusArmadura.Cap, new Vector3(-2, 0, -2)).GetComponent<PartArmadura>();
+        e.Tunica = NovaVestimenta("Tunica", TipusArmadura.TroncSuperior, 3, new Vector3(-3, 0, -2)).GetComponent<Vestimenta>();
+        e.Casc.gameObject.SetActive(true);
+        e.Tunica.gameObject.SetActive(true);
         GameObject[] arrels = { e.Terra, e.Obstacle, ui.gameObject, rig, cons, jug, zona, spawner, destral, trencat, barril, botiga };
         foreach (GameObject go in arrels)
         {
@@ -268,6 +297,20 @@ public class Escena
     }
 
     /// <summary>
+    /// Not in the default scene, where tests place the camera by hand: the camera rig follows the player and looks at
+    /// it, and the camera backs off behind the rig by distancia, in front of the first breakable wall on the way.
+    /// </summary>
+    public void SeguirJugador(float distancia)
+    {
+        GameObject rig = Camera.transform.parent.gameObject;
+        rig.SetActive(false);
+        rig.AddComponent<FollowTarget>().target = Jugador.transform;
+        var col = Camera.gameObject.AddComponent<CameraCollisions>();
+        (col.target, col.CamPos, col.maxDistance, col.destruibleParets) = (Jugador.transform, rig.transform, distancia, 1 << CapaObjectes);
+        rig.SetActive(true);
+    }
+
+    /// <summary>
     /// A medieler's body and every component its scripts look up; the caller adds its controller.
     /// </summary>
     private GameObject Criatura(string nom, Vector3 pos, bool jugador, out Transform cap)
@@ -285,6 +328,8 @@ public class Escena
         evc.atributs = go.AddComponent<AtributsController>();
         evc.armaduraController = go.AddComponent<ArmaduraController>();
         evc.dropArma = Nou("DropArma", t, 0, 0, 1).transform;
+        (evc.trencarDefensaImpacte, evc.trencarDefensaFum) =
+            (Nou("TrencarDefensa", t).AddComponent<ParticleSystem>(), Nou("FumDefensa", t).AddComponent<ParticleSystem>());
         go.AddComponent<EstilLluitaController>();
         go.AddComponent<AudioSource>();
         var sons = go.AddComponent<SonsMedielerController>();
@@ -372,7 +417,11 @@ public class Escena
         GameObject arma = Nou(nom, null, pos.x, pos.y, pos.z);
         arma.AddComponent<Rigidbody>();
         arma.AddComponent<BoxCollider>().size = new Vector3(0.2f, 1, 0.2f);
-        Model(arma, Mat(nom)).gameObject.AddComponent<OutlineMaterial>().OutlineMat = Shader.Find("Outline");
+        GameObject model = Model(arma, Mat(nom)).gameObject;
+        model.AddComponent<OutlineMaterial>().OutlineMat = Shader.Find("Outline");
+        // The wear tint.
+        var color = model.AddComponent<ChangeColorArmadura>();
+        (color.armaduraMat, color.destroyedMat) = (Mat("Arma", "Shader Graphs/Armadura"), Mat("Trencada", "Shader Graphs/Destruida"));
         Nou("Trail", arma.transform).AddComponent<TrailRenderer>();
         var at = arma.AddComponent<AtMaterialItems>();
         (at.força, at.impacte, at.resistencia, at.durabilitatOriginal, at.pes, at.qualitat) = (20, 5, 10, 100, 5, 80);
@@ -385,11 +434,81 @@ public class Escena
             (new[] { So("impacte") }, So("caiguda"), So("armadura"), So("moviment"));
         var impacte = arma.AddComponent<ImpacteArma>();
         (impacte.sangCop, impacte.sangParticules, impacte.desmembrar, impacte.nivellTall) = (sangCop, sangEsquitx, true, 1);
+        impacte.engantxarPart = Nou("Punta", arma.transform, 0, 0.5f, 0).transform;
         arma.AddComponent<EquiparArma>();
         arma.AddComponent<ThrowWeapon>().maxAngularVelocity = 20;
-        arma.AddComponent<RecursHitted>();
+        // A hit trains the wielder's strength and the target's resistance.
+        var recurs = arma.AddComponent<RecursHitted>();
+        (recurs.habilitatsPersonatge, recurs.habilitatsEnemic) = (Exp(TipusAtributsEsserViu.força), Exp(TipusAtributsEsserViu.resistencia));
         arma.AddComponent<WeaponOnFloor>();
         return arma;
+    }
+
+    /// <summary>
+    /// A loose armour piece for a zone, inactive: a body with stats (final resistance 30 of 100 durability), category
+    /// and outline, and a skinned mesh on its own bone, named after the body's bone for that zone, with a tint.
+    /// </summary>
+    public static GameObject NovaArmadura(string nom, TipusArmadura zona, Vector3 pos)
+    {
+        GameObject peça = Peça(nom, zona, pos, out GameObject malla);
+        var at = peça.AddComponent<AtMaterialItems>();
+        (at.força, at.resistencia, at.durabilitatOriginal, at.pes, at.qualitat) = (2, 40, 100, 8, 75);
+        peça.AddComponent<PartArmadura>().tArmadura = zona;
+        var color = malla.AddComponent<ChangeColorArmadura>();
+        (color.armaduraMat, color.destroyedMat) = (Mat("Armadura", "Shader Graphs/Armadura"), Mat("Destruida", "Shader Graphs/Destruida"));
+        malla.AddComponent<Equipar>();
+        return peça;
+    }
+
+    /// <summary>
+    /// A loose garment for a zone, inactive: like an armour piece with warmth (textil) and no blend shape; its root bone
+    /// hangs from the body-part collider of that zone while worn.
+    /// </summary>
+    public static GameObject NovaVestimenta(string nom, TipusArmadura zona, int textil, Vector3 pos)
+    {
+        GameObject roba = Peça(nom, zona, pos, out GameObject malla);
+        roba.AddComponent<AtMaterialItems>().textil = textil;
+        roba.AddComponent<Vestimenta>().ubicacioGenerica = zona;
+        malla.AddComponent<PartVestimenta>().ubicacionsPossibles = new[] { zona };
+        malla.GetComponent<Equipar>().blendShapes = false;
+        malla.transform.GetChild(0).gameObject.AddComponent<RootBoneCloth>().tPartCos = (TipusPartCos)zona;
+        return roba;
+    }
+
+    private static GameObject Peça(string nom, TipusArmadura zona, Vector3 pos, out GameObject malla)
+    {
+        GameObject peça = Nou(nom, null, pos.x, pos.y, pos.z);
+        peça.AddComponent<Rigidbody>();
+        peça.AddComponent<CategoriaObjecte>().classeObjecte = TipusCategoriaObjecte.Militar;
+        peça.AddComponent<ObjecteSeleccionable>().esSkin = true;
+        malla = Nou("Malla", peça.transform);
+        string[] ossos = { "Head", "RightHand", "Spine", "Hips", "RightFoot" };
+        Transform os = Nou(ossos[(int)zona], malla.transform).transform;
+        var col = malla.AddComponent<BoxCollider>();
+        (col.center, col.size) = (new Vector3(0, 0.1f, 0), new Vector3(0.4f, 0.2f, 0.4f));
+        var smr = malla.AddComponent<SkinnedMeshRenderer>();
+        (smr.sharedMaterial, smr.bones) = (Mat(nom), new[] { os });
+        malla.AddComponent<OutlineMaterial>().OutlineMat = Shader.Find("Outline");
+        return peça;
+    }
+
+    /// <summary>
+    /// A limb a cutting weapon of level 1 can sever: a DesmembrarPart on its bone and, hidden under it, the "DESMEMBRAT"
+    /// piece that falls in its place: a ragdoll body with a skin mesh on a bone named as the limb's.
+    /// </summary>
+    private static void MembreTallable(Transform os, TipusArmadura zona)
+    {
+        var dp = os.gameObject.AddComponent<DesmembrarPart>();
+        (dp.nivellTall, dp.armaduraCos) = (1, zona);
+        GameObject peça = dp.membreDesmembrat = Nou(os.name + "DESMEMBRAT", os);
+        peça.SetActive(false);
+        peça.AddComponent<Rigidbody>().isKinematic = true;
+        peça.AddComponent<CapsuleCollider>();
+        peça.AddComponent<BoneController>();
+        peça.AddComponent<RagdollController>();
+        peça.AddComponent<MedielerControllerDesmembrat>();
+        var smr = dp.PartTalladaSkinnedMesh = peça.AddComponent<SkinnedMeshRenderer>();
+        (smr.sharedMesh, smr.bones, smr.sharedMaterial) = (new Mesh { name = os.name }, new[] { Nou(os.name, peça.transform).transform }, Mat("Pell"));
     }
 
     /// <summary>A new object: a root is made inactive, a child is placed under its parent.</summary>
@@ -435,6 +554,9 @@ public class Escena
 
     private static Material Mat(string nom, string shader = "Universal Render Pipeline/Lit") =>
         new Material(Shader.Find(shader)) { name = nom };
+
+    private static AdaptativeSkillParameter[] Exp(TipusAtributsEsserViu habilitat) =>
+        new[] { new AdaptativeSkillParameter { tHabilitatAfectada = habilitat, experienciaHabilitat = 1 } };
 
     private static AudioClip So(string nom) => AudioClip.Create(nom, 4410, 1, 44100, false);
 }

@@ -59,10 +59,21 @@ public static class Program
 
         e.Tecla(KeyCode.R);
         Pas("surt de la postura (R)", $"PosicioAtac {e.Anim.GetBool("PosicioAtac")}");
+        Abast(e.Casc);
+        e.Tecla(KeyCode.E);
+        Pas("recull el casc (E)", $"casc {(e.Casc.gameObject.activeSelf ? "a terra" : "a l'inventari")}");
         e.Boto("Inventari");
         Pas("obre l'inventari (Inventari)", Inventari() + $", peces de la zona {e.Esser.atributs.numArmadura.text}");
+        Host.SetAxis("Horizontal", 1);
+        Host.RunFrames(1);
+        Host.SetAxis("Horizontal", 0);
+        Host.RunFrames(1);
+        Pas("es posa el casc (Horizontal)", $"defensa de l'armadura {e.Esser.armaduraController.DefensaArmaduraActual()}");
         e.Boto("Inventari");
         Pas("tanca l'inventari (Inventari)", Inventari());
+        Abast(e.Tunica);
+        e.Tecla(KeyCode.E);
+        Pas("es vesteix la túnica (E)", $"tèrmic {e.Jugador.GetComponent<VestimentaController>().TermicActual()}");
         return 0;
     }
 
@@ -71,6 +82,10 @@ public static class Program
         e.Medieler.camEffect.volume.profile.TryGet(out Vignette vinyeta);
         return $"vinyeta {vinyeta.intensity.value:0.00}, boira {RenderSettings.fogDensity:0.0000}, temps x{Time.timeScale:0.000}";
     }
+
+    /// <summary>The host's contact: the piece enters the medieler's pick-up trigger.</summary>
+    private static void Abast(Component peça) =>
+        e.Jugador.GetComponentInChildren<pickUpRobaArmadura>().SendMessage("OnTriggerEnter", peça.GetComponentInChildren<Collider>());
 
     private static string Inventari() =>
         $"Inventari {e.Anim.GetInteger("Inventari")}, panell {(e.Esser.atributs.atrSkillsMedielerUI.activeSelf ? "visible" : "amagat")}";

@@ -13,6 +13,7 @@ public class AtributsController : MonoBehaviour
     protected AtributsPersonatge atributsMedieler;
     private EsserViuController evc;
     private Coroutine skillCo;
+    private SkillsUIObjects skillUI3d;
     public Text numCardio;
     public SkillsUIObjects cardioUI3d;
     public Text numConstitucio;
@@ -310,6 +311,7 @@ public class AtributsController : MonoBehaviour
     /// </summary>
     private IEnumerator habilitatVisible(SkillsUIObjects ui3d)
     {
+        skillUI3d = ui3d;
         ui3d.gameObject.SetActive(true);
         ui3d.InitTarget();
         float tempsPosLluitaStop = 0;
@@ -325,10 +327,12 @@ public class AtributsController : MonoBehaviour
 
     public void QuinaHabilitatHaMillorat(TipusAtributsEsserViu taev)
     {
-        // Only one marker coroutine runs at a time; stopping the previous one skips its hide step,
-        // so its marker can stay visible.
+        // Only one marker coroutine runs at a time; the one it stops has its marker hidden here.
         if (skillCo != null)
+        {
             StopCoroutine(skillCo);
+            skillUI3d.gameObject.SetActive(false);
+        }
 
         switch (taev)
         {

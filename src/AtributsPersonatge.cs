@@ -15,6 +15,8 @@ public class AtributsPersonatge
     private HabilitatsPers habilitatsPers;
     private FeinesPersonatge fPersonatge;
 
+    // Resources are components (DataRecurs), which BinaryFormatter cannot write: they stay out of the save.
+    [System.NonSerialized]
     private RecursosPersonatge recursosPersonatge;
     private Estat estat = new Estat();
 
@@ -50,7 +52,7 @@ public class AtributsPersonatge
         // Jobs are merged rather than replaced: entries with a known name only take the source's
         // active flag, and unknown names are appended.
         fPersonatge.CopiaTotesFeines(guardarPersonatge.FeinesDelPersonatge.GetFeinesBasica(), guardarPersonatge.FeinesDelPersonatge.GetFeinesAvançada(), guardarPersonatge.FeinesDelPersonatge.GetFeinesCorrupte());
-        recursosPersonatge = guardarPersonatge.RecursosDelPersonatge;
+        recursosPersonatge = guardarPersonatge.RecursosDelPersonatge ?? recursosPersonatge;
 
         Debug.Log(colorPell);
         Debug.Log(colorPantalons);

@@ -96,7 +96,7 @@ public class CamEffectsFloodiesView : MonoBehaviour
                 yield return null;
             }
             // The final step can overshoot the target, so the value is snapped to the exact bound.
-            currentFogDistance = minFogDistance;
+            RenderSettings.fogDensity = currentFogDistance = minFogDistance;
         }
         else
         {
@@ -106,7 +106,7 @@ public class CamEffectsFloodiesView : MonoBehaviour
                 RenderSettings.fogDensity = currentFogDistance;
                 yield return null;
             }
-            currentFogDistance = maxFogDistance;
+            RenderSettings.fogDensity = currentFogDistance = maxFogDistance;
         }
     }
 

@@ -5,20 +5,18 @@ public class CameraShake : MonoBehaviour
 {
     public MedielerController medCon;
     Coroutine rutCam;
+    Vector3 originalPos;
 
     public void ShakingCamera(float duration, float magnitude)
     {
-        // Stopping an earlier shake skips its restore step, so the new shake captures an already
-        // displaced position as its original.
+        // A shake that stops an earlier one keeps that one's original position.
         if(rutCam != null) { StopCoroutine(rutCam); }
+        else { originalPos = medCon.CameraActiva.transform.localPosition; }
         rutCam =  StartCoroutine(ShakeCam(duration, magnitude));
     }
 
     IEnumerator ShakeCam(float duration, float magnitude)
     {
-        // Sha de guardar la posicio original de la camara.
-        Vector3 originalPos = medCon.CameraActiva.transform.localPosition;
-
         float shakeDuration = 0f;
         while (shakeDuration < duration)
         {
@@ -33,5 +31,6 @@ public class CameraShake : MonoBehaviour
             yield return null;
         }
         medCon.CameraActiva.transform.localPosition = originalPos;
+        rutCam = null;
     }
 }

@@ -75,12 +75,11 @@ public class Cremar : MonoBehaviour
             if (entrarCremar.Contains(esser))
             {
                 entrarCremar.Remove(esser);
-                // A collider leaving after its creature was already removed still lowers numIn
-                // without stopping, so the count and the list can drift apart.
-                if (numIn == 0)
-                {
-                    StopBurning();
-                }
+            }
+            // The fire goes out when the last collider leaves, whichever creature's it is.
+            if (numIn == 0)
+            {
+                StopBurning();
             }
         }
     }

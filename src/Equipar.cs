@@ -12,6 +12,7 @@ public class Equipar : MonoBehaviour
     public bool engantxarEsquelet = true;
     public bool blendShapes = true;
     private SkinnedMeshRenderer clothMeshRenderer;
+    private Transform[] ossosPropis;
 
     public Equipar[] RobaCristall;
     public bool equiparCristall;
@@ -44,6 +45,7 @@ public class Equipar : MonoBehaviour
         partArmaduraMedieler = GetComponentInParent<PartArmadura>();
         collidersRoba = GetComponentsInChildren<Collider>();
         clothMeshRenderer = GetComponent<SkinnedMeshRenderer>();
+        ossosPropis = clothMeshRenderer.bones;
         equiparRoba = GetComponentsInChildren<RootBoneCloth>();
         // Items marked perDefecte are bound to the skeleton at start.
         if (perDefecte) EquiparRoba();
@@ -184,7 +186,7 @@ public class Equipar : MonoBehaviour
         ReduirBlendMesh();
     }
     /// <summary>
-    /// Puts physics back on and clears the bone array.
+    /// Puts physics back on and gives the mesh its own bones back, so it can be worn again.
     /// </summary>
     private void DesequiparRoba()
     {
@@ -194,7 +196,7 @@ public class Equipar : MonoBehaviour
         {
             boneMap[bone.gameObject.name] = null;
         }
-        gameObject.GetComponent<SkinnedMeshRenderer>().bones = null;
+        gameObject.GetComponent<SkinnedMeshRenderer>().bones = ossosPropis;
     }
 
     /// <summary>

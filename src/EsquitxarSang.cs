@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Reparents blood particle collider objects onto the Rigidbody they hit so the spatter follows
-/// moving bodies.
+/// Reparents the blood particle system onto the Rigidbody it hits so the spatter follows moving
+/// bodies.
 /// </summary>
 public class EsquitxarSang : MonoBehaviour
 {
@@ -26,7 +26,7 @@ public class EsquitxarSang : MonoBehaviour
             // Hits on objects without a Rigidbody leave the spatter where it is.
             if (rb)
             {
-                collisionEvents[i].colliderComponent.gameObject.transform.SetParent(rb.transform);
+                transform.SetParent(rb.transform);
             }
         }
 

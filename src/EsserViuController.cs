@@ -136,10 +136,8 @@ public class EsserViuController : MonoBehaviour
 
         try
         {
-            // If there is no SandClock child, the SetActive call throws and is caught; Floodies
-            // then stays null.
+            // The SandClock stays active: its Update drains the floodies and checks death.
             Floodies = GetComponentInChildren<SandClock>();
-            Floodies.gameObject.SetActive(false);
         }
         catch (System.Exception e)
         {

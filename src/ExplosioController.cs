@@ -33,19 +33,8 @@ public class ExplosioController : MonoBehaviour
 
     private void CrearOnaExpansiva()
     {
+        fumCaiguda.transform.position = transform.position;
         fumCaiguda.Play();
-    }
-
-    // Update is called once per frame
-    void Update()
-    {
-        // Whenever the flag is set, one shrapnel piece spawns and the flag clears. This includes
-        // FixedUpdate setting it during a fall above 20 units.
-        if (activarOnaExpansiva)
-        {
-            CrearExplosio();
-            activarOnaExpansiva = false;
-        }
     }
 
     void FixedUpdate()

@@ -315,7 +315,7 @@ public class ImpacteArma : MonoBehaviour
 
             ImpacteSang(direction, força);
 		}
-		else if((indexHit & (1 << objClavat.gameObject.layer)) > 0)
+		else if((mySelf.objectesCapa.value & (1 << objClavat.gameObject.layer)) > 0)
 		{
             DestruibleController dcObjecteClavat = objClavat.gameObject.GetComponentInParent<DestruibleController>();
 			if (!llistaObjectesDestruibles.Contains(dcObjecteClavat))

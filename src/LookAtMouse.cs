@@ -34,7 +34,7 @@ public class LookAtMouse : MonoBehaviour
             // Camera.main must exist and be tagged MainCamera, or this line throws.
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             float rayLength;
-            if (anim.GetInteger("PosicioLluita") == 1)
+            if (anim.GetInteger("EstilLluita") == 1)
             {
                 // Raycast returns false when the ray is parallel to the plane or points away from
                 // it. The rotation is then left unchanged.

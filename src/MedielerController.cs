@@ -87,7 +87,7 @@ public class MedielerController : MonoBehaviour
     //Càmeres que són utilitzades pel joc
     public Camera cameraMediepolys;
 
-    public bool FloodiesVewActive = false;
+    public bool FloodiesVewActive => visioFloodies;
     //La càmera que té el poder de controlar la cámera virtual
     private Camera cameraActiva;
 
@@ -337,7 +337,7 @@ public class MedielerController : MonoBehaviour
         // Assignem la càmera Shake del jugador
         if (CShake != null)
         {
-            for (int i = 0; i < NoArma.Length - 1; i++)
+            for (int i = 0; i < NoArma.Length; i++)
             {
                 NoArma[i].CamShake = CShake;
             }
@@ -2109,6 +2109,7 @@ public class MedielerController : MonoBehaviour
         else
         {
             estilLluita.estilLluita = arma.GetEstilLluitaArma().estilLluita;
+            estilLluita.DefinirEstilLluita(estilLluita.estilLluita);
             anim.SetInteger("EstilLluita", arma.GetEstilLluitaArma().CaracteristiquesCombat().idLluita);
         }
         

@@ -61,7 +61,7 @@ public class RagdollController : MonoBehaviour
             // values.
             if (this.gameObject.name.ToUpper().Contains("DESMEMBRAT"))
             {
-                this.medielerController = GetComponent<MedielerControllerDesmembrat>();
+                this.medielerController = GetComponent<MedielerController>();
                 this.AssignarRigidBodies();
                 EnableRagdollDead();
             }

@@ -292,7 +292,7 @@ public class RecursHitted : MonoBehaviour
                                                 (equip.EstaEquipada() == true && evc.name != guerrer.name)))
                                             {
                                                 guerrer.GetMedielerController().GetUltimateAttack().CarregarAttackDefinitiu(1);
-                                                evc.AtributController().AdquirirVarisPuntsHabilitat(this.habilitatsPersonatge);
+                                                evc.AtributController().AdquirirVarisPuntsHabilitat(this.habilitatsEnemic);
                                                 float eficaciaDesgasta = EficaciaDesgastArma();
                                                 float eficaciaForçaArma = EficaciaForçaArma() * (impArmaRecurs.CalcularVelocitatImpacte(collision.rigidbody).magnitude / 100);
                                                 eficaciaForçaArma = evc.armaduraController.ImpacteArmadura(collision.rigidbody, eficaciaForçaArma);

@@ -101,6 +101,8 @@ public class SandClock : MonoBehaviour
                 {
                     //Regeneració normal fins a arribar al nivell indicat.
                     CanviarNivellArena(amountToAdd);
+                    // The lerp never quite reaches its target: the drain ends once the level stops moving.
+                    hitted = GetSandLevel() != sandOriginal;
                 }
                 else
                 {

@@ -49,9 +49,7 @@ public class TargetEnemies : MonoBehaviour
         // mirem si teniem algun target i si esta despitjat
         if (EnemiesTarget.Count > 0 && EnemiesTarget != null) 
         {
-            // Removing from the list inside its own foreach may invalidate the enumerator if
-            // MedielerList is a standard collection; at most one dead enemy is safely removed per
-            // pass.
+            // MedielerList enumerates a copy, so every dead enemy is removed in one pass.
             foreach (EsserViuController enemic in EnemiesTarget)
             {
                 if (enemic.GetRagdollController().IsDead && EnemiesTarget.Contains(enemic))
