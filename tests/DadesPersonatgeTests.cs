@@ -81,9 +81,9 @@ public class DadesPersonatgeTests : IDisposable
     public void UnFitxerAmbUnTipusDeForaDelJocEsRebutja(bool dinsUnaLlista)
     {
         Escena e = Escena.Construir();
-        string carpeta = Path.Combine(casa, "Documents", "Mediepolys");
-        Directory.CreateDirectory(carpeta);
-        using (FileStream fitxer = File.Create(Path.Combine(carpeta, "AtributsPersonatge.med")))
+        new GuardarDadesChar().Guardar();
+        string desat = Directory.GetFiles(casa, "AtributsPersonatge.med", SearchOption.AllDirectories)[0];
+        using (FileStream fitxer = File.Create(desat))
         {
             object fora = new Version(1, 2);
             new BinaryFormatter().Serialize(fitxer, dinsUnaLlista ? new List<object> { fora } : fora);
