@@ -145,11 +145,7 @@ public class ArmaduraController : MonoBehaviour
         part.transform.SetParent(null);
         part.transform.position = evc.dropArma.position;
         part.transform.rotation = evc.dropArma.rotation;
-        ObjecteSeleccionable os = part.GetComponent<ObjecteSeleccionable>();
-        if (os != null)
-        {
-            os.ActivarOutline(0);
-        }
+        part.GetComponent<ObjecteSeleccionable>().ActivarOutline(0);
         AmagarAtributsArmaduraUI();
     }
 
@@ -162,11 +158,7 @@ public class ArmaduraController : MonoBehaviour
         {
             foreach (PartArmadura part in llista)
             {
-                ObjecteSeleccionable os = part.GetComponent<ObjecteSeleccionable>();
-                if (os != null)
-                {
-                    os.ActivarOutline(onOff);
-                }
+                part.GetComponent<ObjecteSeleccionable>().ActivarOutline(onOff);
             }
         }
     }

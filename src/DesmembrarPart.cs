@@ -38,25 +38,21 @@ public class DesmembrarPart : MonoBehaviour
         membreDesmembrat.transform.SetParent(null);
         membreDesmembrat.SetActive(true);
         RagdollController ragdoll = membreDesmembrat.GetComponent<RagdollController>();
-        ragdoll.AssignarMedielerController(membreDesmembrat.GetComponent<MedielerControllerDesmembrat>());
         ragdoll.SetKinematic(false);
         ragdoll.SetGravity(true);
         membreTallat = membreDesmembrat.GetComponentInChildren<Rigidbody>();
         transform.localScale = Vector3.zero;
 
         VestimentaController vc = GetComponentInParent<EsserViuController>().GetComponentInChildren<VestimentaController>();
-        if (vc != null)
+        vc.ObtenirVestimentesUbicacio(armaduraCos);
+        // The list keeps parts found for earlier cuts too, so only this zone's parts not yet
+        // bound to this piece are moved.
+        foreach (PartVestimenta part in vc.GetPartsTalladesUbicacio())
         {
-            vc.ObtenirVestimentesUbicacio(armaduraCos);
-            // The list keeps parts found for earlier cuts too, so only this zone's parts not yet
-            // bound to this piece are moved.
-            foreach (PartVestimenta part in vc.GetPartsTalladesUbicacio())
+            if (part.ContePartEspecifica(armaduraCos) && part.GetPartPerEquipar().targetMeshRenderer != PartTalladaSkinnedMesh)
             {
-                if (part.ContePartEspecifica(armaduraCos) && part.GetPartPerEquipar().targetMeshRenderer != PartTalladaSkinnedMesh)
-                {
-                    part.GetPartPerEquipar().targetMeshRenderer = PartTalladaSkinnedMesh;
-                    part.GetPartPerEquipar().EquiparDesti();
-                }
+                part.GetPartPerEquipar().targetMeshRenderer = PartTalladaSkinnedMesh;
+                part.GetPartPerEquipar().EquiparDesti();
             }
         }
 

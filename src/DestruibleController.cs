@@ -61,10 +61,6 @@ public class DestruibleController : MonoBehaviour
         }
         alreadyDestruit = true;
         so.PlayDestruir();
-        // Objects that do not shatter just stay destroyed.
-        if (smash != null)
-        {
-            smash.Esmicolar();
-        }
+        smash.Esmicolar();
     }
 }

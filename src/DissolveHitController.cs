@@ -10,15 +10,6 @@ public class DissolveHitController : MonoBehaviour
     /// Layer with the floodies inside the body, seen while the skin is dissolved.
     /// </summary>
     public GameObject floodiesHitSkin;
-    /// <summary>
-    /// Time scale in the floodies view: floodiesTimeScale / mediepolysTimeScale of
-    /// CamEffectsFloodiesView (1 / 15).
-    /// </summary>
-    public float escalaTempsFloodies = 1f / 15f;
-    /// <summary>
-    /// Dissolve speeds of the parts: the normal one (dissolvePart's own) and the slowed-down one.
-    /// </summary>
-    public float velocitatDissolve = 10f, velocitatDissolveLenta = 2f;
 
     private dissolvePart[] parts;
     private float defaultFixedDeltaTime;
@@ -34,10 +25,7 @@ public class DissolveHitController : MonoBehaviour
     /// </summary>
     public void DissolveEffect()
     {
-        if (floodiesHitSkin != null)
-        {
-            floodiesHitSkin.SetActive(true);
-        }
+        floodiesHitSkin.SetActive(true);
         foreach (dissolvePart part in parts)
         {
             part.ActivarDissolve();
@@ -60,30 +48,27 @@ public class DissolveHitController : MonoBehaviour
     /// </summary>
     public void HideFloodiesHitSkin()
     {
-        if (floodiesHitSkin != null)
-        {
-            floodiesHitSkin.SetActive(false);
-        }
+        floodiesHitSkin.SetActive(false);
     }
 
     /// <summary>
-    /// The parts dissolve at the slow speed while active, at the normal one otherwise.
+    /// Only ever turned off (SandClock, on a hit) and nothing turns it on, so the parts keep their
+    /// own dissolve speed.
     /// </summary>
     public void SetActiveFloodiesSlowDown(bool activar)
     {
-        foreach (dissolvePart part in parts)
-        {
-            part.VelocitatDissolve = activar ? velocitatDissolveLenta : velocitatDissolve;
-        }
     }
 
     /// <summary>
-    /// The physics step scales with time, so physics still steps as often per real second.
+    /// Time runs at floodiesTimeScale / mediepolysTimeScale of the player's CamEffectsFloodiesView
+    /// (1 / 15); the physics step scales with it, so physics still steps as often per real second.
     /// </summary>
     public void SlowDownTime()
     {
-        Time.timeScale = escalaTempsFloodies;
-        Time.fixedDeltaTime = defaultFixedDeltaTime * escalaTempsFloodies;
+        CamEffectsFloodiesView cam = GetComponent<MedielerController>().camEffect;
+        float escala = cam.floodiesTimeScale / cam.mediepolysTimeScale;
+        Time.timeScale = escala;
+        Time.fixedDeltaTime = defaultFixedDeltaTime * escala;
     }
 
     public void SpeedUpTime()

@@ -80,7 +80,6 @@ public class EquiparArma : MonoBehaviour
     internal void Desequipar()
     {
         equipada = false;
-        activada = false;
     }
 
     void OnCollisionEnter(Collision collision)

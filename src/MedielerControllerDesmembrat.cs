@@ -22,7 +22,6 @@ public class MedielerControllerDesmembrat : MedielerController
     /// </summary>
     private void Awake()
     {
-        ragDoll = GetComponent<RagdollController>();
     }
 
     private void Start()

@@ -21,19 +21,17 @@ public class MedielerList<T> : IEnumerable<T>
         llista.Add(item);
     }
 
-    public bool Remove(T item)
+    /// <summary>
+    /// The item must be in the list (callers check Contains first).
+    /// </summary>
+    public void Remove(T item)
     {
         int posicio = llista.IndexOf(item);
-        if (posicio < 0)
-        {
-            return false;
-        }
         llista.RemoveAt(posicio);
         if (posicio < index)
         {
             index--;
         }
-        return true;
     }
 
     public bool Contains(T item)

@@ -120,18 +120,9 @@ public class PickUpWeapons : MonoBehaviour
 
         Rigidbody rb = arma.GetComponent<Rigidbody>();
         rb.isKinematic = true;
-        rb.velocity = Vector3.zero;
-        rb.angularVelocity = Vector3.zero;
         arma.transform.SetParent(ma);
         arma.transform.position = ma.position;
         arma.transform.rotation = ma.rotation;
-        AttachHand ah = arma.GetComponent<AttachHand>();
-        if (ah != null && ah.activarAttach)
-        {
-            // The weapon's grip point (hand) goes to the hand, raised by height along the hand.
-            Vector3 agafador = ah.hand != null ? arma.transform.position - ah.hand.position : Vector3.zero;
-            arma.transform.position = ma.position + agafador + ma.up * ah.height;
-        }
 
         RecursHitted rh = arma.GetComponent<RecursHitted>();
         rh.AssignarGuerrer(esser);
@@ -164,7 +155,6 @@ public class PickUpWeapons : MonoBehaviour
         mira.position = cos.position + cos.forward * distanciaLlançament + Vector3.up * alçadaLlançament;
         mira.rotation = cos.rotation;
 
-        arma.GetComponent<RecursHitted>().AssignarLlençador(esser);
         ThrowWeapon tw = arma.GetComponent<ThrowWeapon>();
         tw.aimTarget = mira;
         tw.Llençar(esser.AtributController().ObtenirHabilitats(TipusGrupSkill.Fisica, TipusAtributsEsserViu.força).ValorFinal);

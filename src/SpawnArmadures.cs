@@ -8,8 +8,7 @@ public class SpawnArmadures : MonoBehaviour
 {
     public int probabilitat = 10;
     /// <summary>
-    /// One armour prefab per rarity tier, index 0 (Pobre) to 4 (Reial), as Magatzem.article; a
-    /// missing higher tier gives the highest one present.
+    /// One armour prefab per rarity tier, index 0 (Pobre) to 4 (Reial), as Magatzem.article.
     /// </summary>
     public GameObject[] armadures;
     private EsserViuController medEnemic;
@@ -18,7 +17,6 @@ public class SpawnArmadures : MonoBehaviour
     public void IniciaSpawnArmadures()
     {
         medEnemic = GetComponent<EsserViuController>();
-        armaduraNascuda = null;
     }
 
     /// <summary>
@@ -29,10 +27,9 @@ public class SpawnArmadures : MonoBehaviour
     {
         // Random.Range(0, 100) gives 0 to 99, so probabilitat 10 passes 11 rolls in 100, as in
         // SpawnWeapons.
-        if (armadures.Length > 0 && Random.Range(0, 100) <= probabilitat)
+        if (Random.Range(0, 100) <= probabilitat)
         {
-            int categoria = Mathf.Min((int)GenerarCategoriaRandom.GenerarCategoria(), armadures.Length - 1);
-            GameObject armadura = Instantiate(armadures[categoria], transform.position, transform.rotation);
+            GameObject armadura = Instantiate(armadures[(int)GenerarCategoriaRandom.GenerarCategoria()], transform.position, transform.rotation);
             armaduraNascuda = armadura.GetComponentInChildren<PartArmadura>();
         }
     }

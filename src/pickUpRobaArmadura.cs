@@ -53,11 +53,7 @@ public class pickUpRobaArmadura : MonoBehaviour
 
     private static void Iluminar(Component objecte, int onOff)
     {
-        ObjecteSeleccionable os = objecte.GetComponent<ObjecteSeleccionable>();
-        if (os != null)
-        {
-            os.ActivarOutline(onOff);
-        }
+        objecte.GetComponent<ObjecteSeleccionable>().ActivarOutline(onOff);
     }
 
     /// <summary>

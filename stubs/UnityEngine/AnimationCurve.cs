@@ -14,8 +14,6 @@ namespace UnityEngine
         public float inTangent;
         public float outTangent;
 
-        public Keyframe(float time, float value) : this(time, value, 0, 0) { }
-
         public Keyframe(float time, float value, float inTangent, float outTangent)
         {
             this.time = time;
@@ -35,21 +33,9 @@ namespace UnityEngine
 
         public AnimationCurve(params Keyframe[] keys)
         {
-            this.keys = keys;
+            m_Keys = (Keyframe[])(keys ?? new Keyframe[0]).Clone();
+            Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
         }
-
-        /// <summary>A copy of the keys, in time order.</summary>
-        public Keyframe[] keys
-        {
-            get => (Keyframe[])m_Keys.Clone();
-            set
-            {
-                m_Keys = (Keyframe[])(value ?? new Keyframe[0]).Clone();
-                Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
-            }
-        }
-
-        public int length => m_Keys.Length;
 
         /// <summary>A straight line from (timeStart, valueStart) to (timeEnd, valueEnd).</summary>
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)

@@ -14,14 +14,12 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays nothing: keeps the volume (clamped to [0, 1]), loop, clip and whether it plays, and
+    /// Plays nothing: keeps the volume (clamped to [0, 1]), loop and whether it plays, and
     /// remembers the clip last played in lastPlayedClip.
     /// </summary>
     public class AudioSource : Behaviour
     {
         private float m_Volume = 1;
-        private bool m_Loop;
-        private AudioClip m_Clip;
         private bool m_IsPlaying;
         private AudioClip m_LastPlayed;
 
@@ -31,30 +29,12 @@ namespace UnityEngine
             set => m_Volume = Mathf.Clamp01(value);
         }
 
-        public bool loop
-        {
-            get => m_Loop;
-            set => m_Loop = value;
-        }
-
-        public AudioClip clip
-        {
-            get => m_Clip;
-            set => m_Clip = value;
-        }
+        public bool loop { get; set; }
 
         public bool isPlaying => m_IsPlaying;
 
-        /// <summary>Not Unity's: the stand-in's record of the clip that Play or PlayOneShot last started.</summary>
+        /// <summary>Not Unity's: the stand-in's record of the clip that PlayOneShot last started.</summary>
         public AudioClip lastPlayedClip => m_LastPlayed;
-
-        public void Play()
-        {
-            m_LastPlayed = m_Clip;
-            m_IsPlaying = true;
-        }
-
-        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1);
 
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {

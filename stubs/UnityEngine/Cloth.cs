@@ -14,10 +14,8 @@ namespace UnityEngine
         public ClothSphereColliderPair(SphereCollider a)
         {
             first = a;
-            second = null;
         }
 
         public SphereCollider first { get; set; }
-        public SphereCollider second { get; set; }
     }
 }

@@ -71,7 +71,7 @@ namespace UnityEngine
     /// <summary>A sphere collider; the radius grows with the largest scale axis.</summary>
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
+        public Vector3 center { get; }
         public float radius { get; set; } = 0.5f;
 
         internal override bool HasShape => true;
@@ -87,7 +87,7 @@ namespace UnityEngine
     /// <summary>An upright capsule collider, seen as its box.</summary>
     public class CapsuleCollider : Collider
     {
-        public Vector3 center { get; set; }
+        public Vector3 center { get; }
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2;
 
@@ -110,8 +110,6 @@ namespace UnityEngine
     public enum CollisionFlags
     {
         None = 0,
-        Sides = 1,
-        Above = 2,
         Below = 4
     }
 
@@ -125,8 +123,8 @@ namespace UnityEngine
         private const float StepOffset = 0.3f;
 
         public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2;
+        public float radius { get; } = 0.5f;
+        public float height { get; } = 2;
         public bool detectCollisions { get; set; } = true;
         public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }

@@ -18,7 +18,6 @@ namespace UnityEngine
             m_Contacts = new[] { new ContactPoint(point) };
         }
 
-        public Collider collider => m_Collider;
         public Rigidbody rigidbody => m_Rigidbody;
         public GameObject gameObject => m_Rigidbody != null ? m_Rigidbody.gameObject : m_Collider.gameObject;
         public ContactPoint[] contacts => m_Contacts;

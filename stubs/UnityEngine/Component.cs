@@ -17,11 +17,7 @@ namespace UnityEngine
         public GameObject gameObject => m_GameObject;
         public Transform transform => m_GameObject?.m_Transform;
 
-        public string tag
-        {
-            get => m_GameObject.tag;
-            set => m_GameObject.tag = value;
-        }
+        public string tag => m_GameObject.tag;
 
         /// <summary>Called on every component when its object wakes, right before its Awake message.</summary>
         internal virtual void EngineAwake()

@@ -8,8 +8,6 @@ namespace UnityEngine
     public enum LogType
     {
         Error,
-        Assert,
-        Warning,
         Log,
         Exception
     }
@@ -20,7 +18,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Write(message, null, LogType.Log);
-        public static void LogWarning(object message) => Write(message, null, LogType.Warning);
         public static void LogError(object message) => Write(message, null, LogType.Error);
 
         public static void LogException(Exception exception) =>

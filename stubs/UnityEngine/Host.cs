@@ -1,6 +1,5 @@
 // The host's side of the stand-in of Unity: not Unity's API, but what Unity's editor and player do for
 // a game (run frames, clear the scene, hold prefab assets, deliver input). Written for this stand-in.
-using UnityEngine.Analytics;
 
 namespace UnityEngine
 {

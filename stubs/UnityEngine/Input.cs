@@ -38,7 +38,6 @@ namespace UnityEngine
         public static float GetAxisRaw(string axisName) => GetAxis(axisName);
         public static bool GetKey(KeyCode key) => now.Contains(Key(key));
         public static bool GetKeyDown(KeyCode key) => Down(Key(key));
-        public static bool GetKeyUp(KeyCode key) => Up(Key(key));
         public static bool GetButton(string buttonName) => now.Contains(buttonName);
         public static bool GetButtonDown(string buttonName) => Down(buttonName);
         public static bool GetButtonUp(string buttonName) => Up(buttonName);

@@ -38,11 +38,7 @@ namespace UnityEngine
             set => m_Uv = (Vector2[])value.Clone();
         }
 
-        public Vector3[] normals
-        {
-            get => (Vector3[])m_Normals.Clone();
-            set => m_Normals = (Vector3[])value.Clone();
-        }
+        public Vector3[] normals => (Vector3[])m_Normals.Clone();
 
         /// <summary>Each vertex gets the normalised sum of the area-weighted normals of its triangles.</summary>
         public void RecalculateNormals()

@@ -31,8 +31,5 @@ namespace UnityEngine.Serialization
     [System.AttributeUsage(System.AttributeTargets.Field)]
     public class FormerlySerializedAsAttribute : System.Attribute
     {
-        public FormerlySerializedAsAttribute(string oldName)
-        {
-        }
     }
 }

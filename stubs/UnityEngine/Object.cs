@@ -50,8 +50,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetInstanceID() => m_InstanceID;
-
         public static bool operator ==(Object x, Object y)
         {
             if ((object)x == null)

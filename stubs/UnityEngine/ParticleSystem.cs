@@ -129,13 +129,11 @@ namespace UnityEngine
 
             public bool loop
             {
-                get => m_ParticleSystem.m_Loop;
                 set => m_ParticleSystem.m_Loop = value;
             }
 
             public MinMaxCurve startLifetime
             {
-                get => m_ParticleSystem.m_StartLifetime;
                 set => m_ParticleSystem.m_StartLifetime = value;
             }
 
@@ -147,7 +145,6 @@ namespace UnityEngine
 
             public bool playOnAwake
             {
-                get => m_ParticleSystem.m_PlayOnAwake;
                 set => m_ParticleSystem.m_PlayOnAwake = value;
             }
         }
@@ -164,11 +161,7 @@ namespace UnityEngine
                 m_Constant = constant;
             }
 
-            public float constant
-            {
-                get => m_Constant;
-                set => m_Constant = value;
-            }
+            public float constant => m_Constant;
 
             public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve(constant);
         }

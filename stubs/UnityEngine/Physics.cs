@@ -148,7 +148,6 @@ namespace UnityEngine
         public Vector3 point => m_Point;
         public Vector3 normal => m_Normal;
         public float distance => m_Distance;
-        public Collider collider => m_Collider;
 
         /// <summary>The attached Rigidbody's transform when there is one, else the collider's.</summary>
         public Transform transform
@@ -219,11 +218,7 @@ namespace UnityEngine
     {
         private int m_Mask;
 
-        public int value
-        {
-            get => m_Mask;
-            set => m_Mask = value;
-        }
+        public int value => m_Mask;
 
         public static implicit operator int(LayerMask mask) => mask.m_Mask;
         public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };

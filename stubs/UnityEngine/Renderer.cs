@@ -37,11 +37,7 @@ namespace UnityEngine
             }
         }
 
-        public Material[] sharedMaterials
-        {
-            get => (Material[])m_Materials.Clone();
-            set => m_Materials = (Material[])value.Clone();
-        }
+        public Material[] sharedMaterials => (Material[])m_Materials.Clone();
 
         public Material material
         {
@@ -60,7 +56,6 @@ namespace UnityEngine
                 MakeInstances();
                 return sharedMaterials;
             }
-            set => sharedMaterials = value;
         }
 
         public void GetMaterials(List<Material> m)
@@ -81,13 +76,7 @@ namespace UnityEngine
     /// </summary>
     public class TrailRenderer : Renderer
     {
-        private bool m_Emitting = true;
-
-        public bool emitting
-        {
-            get => m_Emitting;
-            set => m_Emitting = value;
-        }
+        public bool emitting { get; set; } = true;
     }
 
     /// <summary>

@@ -108,7 +108,6 @@ namespace UnityEngine.Rendering
 
         public override float value
         {
-            get => m_Value;
             set => m_Value = Mathf.Max(value, min);
         }
     }

@@ -2,16 +2,9 @@
 namespace UnityEngine
 {
     /// <summary>
-    /// 3D text in the world; keeps its text.
+    /// 3D text in the world.
     /// </summary>
     public class TextMesh : Component
     {
-        private string m_Text;
-
-        public string text
-        {
-            get => m_Text;
-            set => m_Text = value;
-        }
     }
 }
