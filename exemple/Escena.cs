@@ -94,6 +94,7 @@ public class Escena
         jug.AddComponent<ShopClient>();
         jug.AddComponent<LookAtMouse>().speed = 10;
         med.Ground = 1 << CapaTerra;
+        med.massa = 1;
         GameObject focus = Trigger("TargetEnemies", jug.transform, 10);
         var objectius = focus.AddComponent<TargetEnemies>();
         objectius.targetInstance = marcador;
@@ -391,7 +392,7 @@ public class Escena
     private static Transform Os(string nom, Transform pare, float x, float y, float z, TipusPartCos part)
     {
         GameObject os = Nou(nom, pare, x, y, z, CapaEsquelet);
-        os.AddComponent<Rigidbody>().isKinematic = true;
+        os.AddComponent<Rigidbody>();
         var col = os.AddComponent<CapsuleCollider>();
         (col.radius, col.height) = (0.15f, 0.4f);
         os.AddComponent<BoneController>();

@@ -89,8 +89,11 @@ public class ArmesTests
         int s = Cops.Destresa(e);
         float floodies = Cops.Floodies(enemic);
         (int força, int resistencia) = (Cops.Exp(e.Esser, TipusAtributsEsserViu.força), Cops.Exp(enemic, TipusAtributsEsserViu.resistencia));
-        Cops.Cop(e, e.Arma, Cops.Os(enemic, "Spine"), Vector3.forward);
+        Transform os = Cops.Os(enemic, "Spine");
+        Cops.Cop(e, e.Arma, os, Vector3.forward);
         Assert.Equal(floodies - (20 + s) * 4 / 100f, Cops.Floodies(enemic), 2);
+        // The bone is pushed along the blow (BoneController).
+        Assert.True(os.GetComponent<Rigidbody>().velocity.z > 0);
         Assert.Equal(força + 1, Cops.Exp(e.Esser, TipusAtributsEsserViu.força));
         Assert.Equal(resistencia + 1, Cops.Exp(enemic, TipusAtributsEsserViu.resistencia));
         Assert.NotEqual(Vector3.zero, e.Camera.transform.localPosition);
