@@ -10,8 +10,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         // Every parameter is kept as a float: bools as 0 or 1. Unknown names read 0 or false.
-        private List<string> paramNames = new List<string>();
-        private List<float> paramValues = new List<float>();
+        private Dictionary<string, float> parametres = new Dictionary<string, float>();
         private float m_Speed = 1;
         private string m_NextState;
         private Vector3[] ikPositions = new Vector3[4];
@@ -25,25 +24,8 @@ namespace UnityEngine
             set => m_Speed = value;
         }
 
-        private void SetParam(string name, float value)
-        {
-            int i = paramNames.IndexOf(name);
-            if (i < 0)
-            {
-                paramNames.Add(name);
-                paramValues.Add(value);
-            }
-            else
-            {
-                paramValues[i] = value;
-            }
-        }
-
-        private float GetParam(string name)
-        {
-            int i = paramNames.IndexOf(name);
-            return i < 0 ? 0 : paramValues[i];
-        }
+        private void SetParam(string name, float value) => parametres[name] = value;
+        private float GetParam(string name) => parametres.GetValueOrDefault(name);
 
         public void SetFloat(string name, float value) => SetParam(name, value);
         public float GetFloat(string name) => GetParam(name);

@@ -33,10 +33,8 @@ namespace UnityEngine
     public class Material : Object
     {
         private Shader m_Shader;
-        private List<string> floatNames = new List<string>();
-        private List<float> floatValues = new List<float>();
-        private List<string> colorNames = new List<string>();
-        private List<Color> colorValues = new List<Color>();
+        private Dictionary<string, float> floats = new Dictionary<string, float>();
+        private Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
         // The renderer whose material getter made this copy; it hands out this copy from then on.
         internal Renderer instanceOwner;
@@ -68,56 +66,20 @@ namespace UnityEngine
             set => SetColor("_Color", value);
         }
 
-        public void SetFloat(string name, float value)
-        {
-            int i = floatNames.IndexOf(name);
-            if (i < 0)
-            {
-                floatNames.Add(name);
-                floatValues.Add(value);
-            }
-            else
-            {
-                floatValues[i] = value;
-            }
-        }
-
-        public float GetFloat(string name)
-        {
-            int i = floatNames.IndexOf(name);
-            return i < 0 ? 0 : floatValues[i];
-        }
+        public void SetFloat(string name, float value) => floats[name] = value;
+        public float GetFloat(string name) => floats.GetValueOrDefault(name);
 
         public void SetInt(string name, int value) => SetFloat(name, value);
         public int GetInt(string name) => (int)GetFloat(name);
 
-        public void SetColor(string name, Color value)
-        {
-            int i = colorNames.IndexOf(name);
-            if (i < 0)
-            {
-                colorNames.Add(name);
-                colorValues.Add(value);
-            }
-            else
-            {
-                colorValues[i] = value;
-            }
-        }
-
-        public Color GetColor(string name)
-        {
-            int i = colorNames.IndexOf(name);
-            return i < 0 ? default : colorValues[i];
-        }
+        public void SetColor(string name, Color value) => colors[name] = value;
+        public Color GetColor(string name) => colors.GetValueOrDefault(name);
 
         /// <summary>Takes every property value of mat; the shader and name stay.</summary>
         public void CopyPropertiesFromMaterial(Material mat)
         {
-            floatNames = new List<string>(mat.floatNames);
-            floatValues = new List<float>(mat.floatValues);
-            colorNames = new List<string>(mat.colorNames);
-            colorValues = new List<Color>(mat.colorValues);
+            floats = new Dictionary<string, float>(mat.floats);
+            colors = new Dictionary<string, Color>(mat.colors);
         }
     }
 }

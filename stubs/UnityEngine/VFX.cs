@@ -9,29 +9,11 @@ namespace UnityEngine.VFX
     /// </summary>
     public class VisualEffect : Behaviour
     {
-        private List<string> floatNames = new List<string>();
-        private List<float> floatValues = new List<float>();
+        private Dictionary<string, float> floats = new Dictionary<string, float>();
         private bool m_Playing;
 
-        public void SetFloat(string name, float f)
-        {
-            int i = floatNames.IndexOf(name);
-            if (i < 0)
-            {
-                floatNames.Add(name);
-                floatValues.Add(f);
-            }
-            else
-            {
-                floatValues[i] = f;
-            }
-        }
-
-        public float GetFloat(string name)
-        {
-            int i = floatNames.IndexOf(name);
-            return i < 0 ? 0 : floatValues[i];
-        }
+        public void SetFloat(string name, float f) => floats[name] = f;
+        public float GetFloat(string name) => floats.GetValueOrDefault(name);
 
         public void Play() => m_Playing = true;
 
