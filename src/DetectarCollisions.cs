@@ -79,13 +79,14 @@ public class DetectarCollisions : MonoBehaviour
                 med.GetUltimateAttack().CarregarAttackDefinitiu(1);
                 Experiencia(guerrer, TipusAtributsEsserViu.força);
                 Vector3 velocitat = impacte.CalcularVelocitatImpacte(collision.rigidbody);
-                float dany = evc.armaduraController.ImpacteArmadura(collision.rigidbody, ForçaPuny() * (velocitat.magnitude / 100));
+                float força = ForçaPuny();
+                float dany = evc.armaduraController.ImpacteArmadura(collision.rigidbody, força * (velocitat.magnitude / 100));
                 if (dany > 0 && evc.GetFloodies() != null)
                 {
                     evc.GetFloodies().RestaFloodies(dany);
                 }
                 MediepolysAnalytics.AnalisiHits(collision.rigidbody.ToString());
-                impacte.TargetHitted(collision.rigidbody, velocitat, impacte.CalcularRotacioImpacte(), ForçaPuny() / 30f, false);
+                impacte.TargetHitted(collision.rigidbody, velocitat, impacte.CalcularRotacioImpacte(), força / 30f, false);
             }
         }
         else if ((guerrer.objectesCapa.value & capa) > 0)
