@@ -190,6 +190,7 @@ public class Escena
         bandit.AddComponent<SpawnArmadures>().armadures = armadures;
         e.EnemicPrefab = bandit.AddComponent<MedielerEnemicController>();
         e.EnemicPrefab.Ground = 1 << CapaTerra;
+        e.EnemicPrefab.massa = 1;
         e.EnemicPrefab.esserEnemic = bandit.GetComponent<EsserViuController>();
         bandit.AddComponent<MedielerIA>().searchForEnemies = true;
         var armes = bandit.AddComponent<SpawnWeapons>();

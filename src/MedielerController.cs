@@ -732,6 +732,10 @@ public class MedielerController : MonoBehaviour
                 movimentNatural = EnumEstatMoviment.Correr;
             }
         }
+        if (defensar != 0)
+        {
+            estatMoviment = EnumEstatMoviment.Defensar;
+        }
         ComprovarEstatMoviment();
     }
 
@@ -1296,7 +1300,10 @@ public class MedielerController : MonoBehaviour
         {
             stopMoviment = 1;
         
-            estatMoviment = EnumEstatMoviment.Idle;
+            if (defensar == 0)
+            {
+                estatMoviment = EnumEstatMoviment.Idle;
+            }
             anim.SetInteger("StopMoviment", (int)stopMoviment);
             moventMedieler = false;
         }

@@ -93,7 +93,7 @@ public class PickUpWeapons : MonoBehaviour
 
     /// <summary>
     /// Picks up the selected weapon: into the right hand, or the left one if the right is busy;
-    /// with both hands busy nothing is picked up.
+    /// with both hands busy nothing is picked up. The next weapon in reach is then selected.
     /// </summary>
     public void Recollir()
     {
@@ -105,6 +105,7 @@ public class PickUpWeapons : MonoBehaviour
         Marcar(arma, false);
         armesAbast.Remove(arma);
         seleccionada = null;
+        EscullArmaSeguent();
 
         bool principal = armaEquipada == null;
         Transform ma = medieler.GetAnimatorPlayer().GetBoneTransform(principal ? HumanBodyBones.RightHand : HumanBodyBones.LeftHand);

@@ -68,7 +68,7 @@ public class TargetEnemies : MonoBehaviour
         // In WarmUp the focus is forced on every frame, so Q cannot turn it off during that
         // attitude.
         if (myself.tActitud.Equals(ActitudsPersonatge.WarmUp)) { targetFocused = true; targetObject.gameObject.SetActive(targetFocused); }
-        else if (Input.GetKey(KeyCode.Q))
+        else if (Input.GetKeyDown(KeyCode.Q))
         {
             targetFocused = !targetFocused;
             targetObject.gameObject.SetActive(targetFocused);

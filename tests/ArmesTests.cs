@@ -92,8 +92,9 @@ public class ArmesTests
         Transform os = Cops.Os(enemic, "Spine");
         Cops.Cop(e, e.Arma, os, Vector3.forward);
         Assert.Equal(floodies - (20 + s) * 4 / 100f, Cops.Floodies(enemic), 2);
-        // The bone is pushed along the blow (BoneController).
-        Assert.True(os.GetComponent<Rigidbody>().velocity.z > 0);
+        // The bone is pushed along the blow (BoneController), at a finite speed (its mass is not 0).
+        Vector3 empenta = os.GetComponent<Rigidbody>().velocity;
+        Assert.True(empenta.z > 0 && float.IsFinite(empenta.magnitude));
         Assert.Equal(força + 1, Cops.Exp(e.Esser, TipusAtributsEsserViu.força));
         Assert.Equal(resistencia + 1, Cops.Exp(enemic, TipusAtributsEsserViu.resistencia));
         Assert.NotEqual(Vector3.zero, e.Camera.transform.localPosition);
@@ -105,6 +106,21 @@ public class ArmesTests
         Assert.Equal(EnumTipusEstilLluita.Punys, e.Medieler.EstilDeLluita().estilLluita);
         Assert.True(Event("EstilLluita", "ArmaPesada"));
         Assert.All(e.Jugador.GetComponentsInChildren<DetectarCollisions>(), d => Assert.True(d.activarArma));
+    }
+
+    [Fact]
+    public void UnaSegonaArmaALAbastVaALaMaEsquerra()
+    {
+        Escena e = Escena.Construir();
+        PickUpWeapons puw = e.Medieler.PickUpWeaponsController();
+        EquiparArma primera = Object.Instantiate(e.Arma);
+        primera.transform.position = e.Jugador.transform.position + new Vector3(-1, 0.5f, 0);
+        puw.SendMessage("OnTriggerEnter", primera.GetComponent<Collider>());
+        Recull(e);
+        Assert.Same(primera, puw.ArmaEquipadaActualment());
+        e.Tecla(KeyCode.E);
+        Assert.Same(e.Arma, puw.ArmaSecundariaEquipadaActualment());
+        Assert.Same(e.Anim.GetBoneTransform(HumanBodyBones.LeftHand), e.Arma.transform.parent);
     }
 
     [Fact]

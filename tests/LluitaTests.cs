@@ -34,6 +34,13 @@ public class LluitaTests
         Host.SetButton("Fire2", true);
         Host.RunFrames(1);
         Assert.Equal(2, e.Anim.GetInteger("EstaDefensant"));
+        // The guard, which the blows read, holds while Fire2 is held, standing or moving.
+        Host.RunFrames(3);
+        Assert.Equal(EnumEstatMoviment.Defensar, e.Esser.GetEstatMedieler());
+        Host.SetAxis("Vertical", 1);
+        Host.RunFrames(1);
+        Assert.Equal(EnumEstatMoviment.Defensar, e.Esser.GetEstatMedieler());
+        Host.SetAxis("Vertical", 0);
         Host.SetButton("Fire2", false);
         Host.RunFrames(1);
         Assert.Equal(0, e.Anim.GetInteger("EstaDefensant"));

@@ -23,7 +23,10 @@ public class ObjectiusTests
         FollowTargetEnemic marcador = Marcador(te);
         EsserViuController primer = Cops.Enemic(e, 3, 3), segon = Cops.Enemic(e, -2, 5);
         Assert.False(marcador.gameObject.activeSelf);
-        e.Tecla(KeyCode.Q);
+        // Held for 4 frames, Q toggles the focus once.
+        Host.SetKey(KeyCode.Q, true);
+        Host.RunFrames(4);
+        Host.SetKey(KeyCode.Q, false);
         Assert.True(te.targetFocused && marcador.gameObject.activeSelf);
         Entra(te, primer);
         Entra(te, segon);
