@@ -57,11 +57,14 @@ public class EnemyWaves : MonoBehaviour
             {
                 if (CheckEnemiesDead())
                 {
-                    // A fresh EsserViuController is created here rather than null, so
-                    // StartTriggerSpawn's null check will not pass again.
+                    // The wave is over: the zone stops and the next entry starts the next wave. A
+                    // component made with new compares equal to null, so StartTriggerSpawn's null
+                    // check passes again.
                     enemiesBorn = 0;
                     seconds = 0;
                     entrarSpawn = new EsserViuController();
+                    NextWaveNumber = waveNumber;
+                    StopSpawn();
                 }
             }
 
@@ -139,8 +142,8 @@ public class EnemyWaves : MonoBehaviour
             // Only the creature of type myself starts a wave; enemies walking in do nothing.
             if (other.gameObject.GetComponentInParent<EsserViuController>().tMonstre == TipusMonstre.myself)
             {
-                // Only true before the first wave starts, since StartTriggerSpawn bumps waveNumber
-                // and NextWaveNumber stays put.
+                // Only true while no wave runs: StartTriggerSpawn bumps waveNumber, and the end of
+                // the wave brings NextWaveNumber up to it.
                 if (NextWaveNumber == waveNumber)
                     StartTriggerSpawn(other);
             }

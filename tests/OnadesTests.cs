@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 10: the player entering the enemy zone starts a wave from the spawner, which resets when its enemies are gone;
+/// Job 10: the player entering the enemy zone starts a wave from the spawner, which stops when its enemies are gone;
 /// then who may start one, and a fire that creatures light.
 /// </summary>
 public class OnadesTests
@@ -49,13 +49,23 @@ public class OnadesTests
         Assert.Equal(2, Nascuts(e).Length);
         Assert.Equal(3, e.ZonaEnemics.seconds);
 
-        // One dead is not enough; once the other is destroyed too, the counters reset.
+        // One dead is not enough; once the other is destroyed too, the counters reset and the zone stops.
         primer.SendMessage("IsDead", 1);
         Host.RunFrames(1);
         Assert.Equal(3, e.ZonaEnemics.seconds);
         Object.Destroy(segon.gameObject);
         Host.RunFrames(2);
         Assert.Equal(0, e.ZonaEnemics.seconds);
+        Assert.Equal(0, llum.intensity);
+        Assert.False(flama.isEmitting);
+        Host.RunFrames(300);
+        Assert.Empty(Nascuts(e));
+
+        // The player entering again starts the second wave, with one more enemy.
+        e.ZonaEnemics.SendMessage("OnTriggerEnter", Os(e.Esser, TipusPartCos.TroncSuperior));
+        Host.RunFrames(1);
+        Assert.Equal(3, llum.intensity);
+        Assert.Equal((2, 3), (e.ZonaEnemics.waveNumber, e.ZonaEnemics.enemiesPerWave));
     }
 
     /// <summary>Only a skeleton collider of the player (TipusMonstre.myself) starts a wave.</summary>
