@@ -65,6 +65,7 @@ public class Escena
         for (int i = 0; i < articles.Length; i++)
         {
             articles[i] = Prefab(e.NovaArma("Article" + i, (TipusCategoriaObjecte)i, Vector3.zero));
+            articles[i].GetComponent<CategoriaObjecte>().FloodiesCost = 500 * (i + 1);
         }
 
         e.Terra = Nou("Terra", null, 0, -0.5f, 0, CapaTerra);

@@ -137,6 +137,13 @@ public class PickUpWeapons : MonoBehaviour
         medieler.ActivarPunysArmes(false);
         medieler.RecollirArma(true);
         medieler.SonsMedieler().EquiparArmaPlay();
+        // An article for sale is bought when it is taken.
+        if (arma.categoriaObj.enVenta)
+        {
+            arma.categoriaObj.enVenta = false;
+            esser.GetFloodies().RestaFloodies(arma.categoriaObj.FloodiesCost);
+            medieler.SonsMedieler().ComprarArticle();
+        }
     }
 
     /// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 13: the shop's article for sale and the client standing in the shop; then the tier odds, the category's
+/// Job 13: the shop's article for sale, the client standing in the shop and the purchase; then the tier odds, the category's
 /// colour, combo and materials, and the outline.
 /// </summary>
 public class BotigaTests
@@ -30,6 +30,16 @@ public class BotigaTests
         Assert.Same(e.Botiga, client.shop);
         e.Jugador.SendMessage("OnTriggerExit", botiga);
         Assert.True(client.shop == null);
+
+        // E on the article in reach buys it: its cost leaves the floodies (no drain here), the buy sound plays.
+        SandClock rellotge = e.Esser.GetFloodies();
+        rellotge.consumeixArena = false;
+        float floodies = rellotge.GetCurrentFloodies();
+        e.Medieler.PickUpWeaponsController().SendMessage("OnTriggerEnter", article.GetComponent<Collider>());
+        e.Tecla(KeyCode.E);
+        Assert.Equal(floodies - categoria.FloodiesCost, rellotge.GetCurrentFloodies());
+        Assert.False(categoria.enVenta);
+        Assert.Equal("comprar", Cops.So(e.Jugador.transform));
     }
 
     /// <summary>A seed whose first Random.Range(0, 100) gives tirada.</summary>
