@@ -130,7 +130,7 @@ public class ArmaduraController : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes off the piece worn in the zone and leaves it on the floor at the drop point.
+    /// Takes off the piece worn in the zone, leaves it on the floor at the drop point and shows the zone's new count.
     /// </summary>
     public void DropArmaduraSeleccionada(PosicioArmaduraInventari posicio)
     {
@@ -147,6 +147,7 @@ public class ArmaduraController : MonoBehaviour
         part.transform.rotation = evc.dropArma.rotation;
         part.GetComponent<ObjecteSeleccionable>().ActivarOutline(0);
         AmagarAtributsArmaduraUI();
+        evc.AtributController().numArmadura.text = QuantitatArmadures(posicio).ToString();
     }
 
     /// <summary>

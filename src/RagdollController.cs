@@ -61,7 +61,7 @@ public class RagdollController : MonoBehaviour
             // values.
             if (this.gameObject.name.ToUpper().Contains("DESMEMBRAT"))
             {
-                this.medielerController = GetComponent<MedielerController>();
+                this.medielerController = GetComponent<MedielerControllerDesmembrat>();
                 this.AssignarRigidBodies();
                 EnableRagdollDead();
             }
@@ -250,9 +250,6 @@ public class RagdollController : MonoBehaviour
         // floodies spawned only once per ragdoll.
         if (!isRagdolled)
         {
-            // charController is dereferenced here before the null check below, so a medieler
-            // without a CharacterController throws at this line.
-            charController.detectCollisions = false;
             if (!medielerController.esUnMembreTallat) { medielerController.DesequiparArmaAlMorir(); }
             try
             {
@@ -265,6 +262,7 @@ public class RagdollController : MonoBehaviour
 
             if (charController)
             {
+                charController.detectCollisions = false;
                 charController.enabled = false;
             }
             isRagdolled = true;

@@ -38,10 +38,9 @@ public class WeaponOnFloor : MonoBehaviour
     void Levitar()
 	{
         tempPos.x = transform.position.x;
-        // tempPos is computed here but never applied to the transform.
         tempPos.y = (tempVal + amplitude * Mathf.Sin(velocitatFlotacio * Time.time));
         tempPos.z = transform.position.z;
-        
+        transform.position = tempPos;
     }
 
 }

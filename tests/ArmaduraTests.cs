@@ -63,6 +63,7 @@ public class ArmaduraTests
         e.Tecla(KeyCode.Q);
         Assert.False(ac.ExisteixPartArmadura(TipusArmadura.Cap));
         Assert.Equal(1, ac.QuantitatArmadures(PosicioArmaduraInventari.Cap));
+        Assert.Equal("1", at.numArmadura.text);
         Assert.Null(e.Casc.transform.parent);
         Comu.Igual(drop, e.Casc.transform.position);
         Assert.True(e.Casc.GetComponentInChildren<Collider>().enabled);

@@ -73,7 +73,7 @@ public class ElementsMonTests
         Assert.False(trencat.gameObject.activeSelf);
         Comu.Igual(new Vector3(-6, 0.5f, 5), trencat.position);
 
-        // The weapon enters the pick-up trigger: it spins a degree a frame and shows its outline until it leaves.
+        // The weapon enters the pick-up trigger: it spins a degree a frame, floats and shows its outline until it leaves.
         GameObject abast = e.Jugador.GetComponentInChildren<PickUpWeapons>().gameObject;
         Collider arma = e.Arma.GetComponent<Collider>();
         Material material = e.Arma.GetComponentInChildren<MeshRenderer>().sharedMaterial;
@@ -81,6 +81,8 @@ public class ElementsMonTests
         abast.SendMessage("OnTriggerEnter", arma);
         Host.RunFrames(30);
         Assert.Equal(gir + 30, e.Arma.transform.eulerAngles.y, 2);
+        WeaponOnFloor flota = e.Arma.GetComponent<WeaponOnFloor>();
+        Assert.Equal(0.5f + flota.amplitude * Mathf.Sin(flota.velocitatFlotacio * Time.time), e.Arma.transform.position.y, 3);
         Assert.Equal(1, material.GetInt("_ActivarOutline"));
         abast.SendMessage("OnTriggerExit", arma);
         Host.RunFrames(10);

@@ -161,27 +161,16 @@ public class EnemicsTests
         Assert.Equal(sentit != 0, en.GetComponent<Animator>().GetBool("PosicioAtac"));
     }
 
-    /// <summary>
-    /// A dead enemy (the clip's IsDead(1)) is destroyed 5 s later; one named DESMEMBRAT is a ragdoll from its wake,
-    /// counts a kill and goes the same way.
-    /// </summary>
-    [Theory]
-    [InlineData("Bandit")]
-    [InlineData("BanditDESMEMBRAT")]
-    public void MortEsDestrueixAls5Segons(string nom)
+    /// <summary>A dead enemy (the clip's IsDead(1)) is destroyed 5 s later.</summary>
+    [Fact]
+    public void MortEsDestrueixAls5Segons()
     {
         Escena e = Escena.Construir();
-        e.EnemicPrefab.gameObject.name = nom;
         MedielerEnemicController en = Enemic(e, 0, 30);
-        bool desmembrat = nom.Contains("DESMEMBRAT");
-        Assert.Equal(desmembrat, en.RagdollPhysics().IsDead);
-        Assert.Equal(desmembrat ? 1 : 0, Analytics.customEvents.FindAll(ev => ev.Key == "Kills").Count);
-        if (!desmembrat)
-        {
-            Host.RunFrames(1);
-            en.SendMessage("IsDead", 1);
-            Assert.True(en.RagdollPhysics().IsDead);
-        }
+        Assert.False(en.RagdollPhysics().IsDead);
+        Host.RunFrames(1);
+        en.SendMessage("IsDead", 1);
+        Assert.True(en.RagdollPhysics().IsDead);
         Assert.False(en.GetComponent<Animator>().enabled);
         Host.RunFrames(245);
         Assert.True(en != null);

@@ -168,6 +168,7 @@ public class FloodiesTests
         Cop(e, cap.transform);
         Assert.True(b.RagdollPhysics().IsDead);
         Assert.True(peça.activeSelf);
+        Assert.True(peça.GetComponent<RagdollController>().IsDead);
         Assert.Null(peça.transform.parent);
         Assert.Equal(Vector3.zero, cap.transform.localScale);
         Rigidbody rb = peça.GetComponent<Rigidbody>();
