@@ -10,10 +10,10 @@ public class CalcularAlturaTerra : MonoBehaviour
     {
         desangrat = GetComponent<VisualEffect>();
         RaycastHit hit;
-        Physics.Raycast(transform.position, Vector3.down, out hit, 20, terra);
         // Ground height for the effect is this object's y minus the distance to the ground hit
-        // straight below, searching up to 20 units.
-        desangrat.SetFloat("alturaTerra", transform.position.y - hit.distance);
+        // straight below, searching up to 20 units; with no ground there, it is left as it is.
+        if (Physics.Raycast(transform.position, Vector3.down, out hit, 20, terra))
+            desangrat.SetFloat("alturaTerra", transform.position.y - hit.distance);
 
     }
 

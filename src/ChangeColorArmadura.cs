@@ -60,10 +60,11 @@ public class ChangeColorArmadura : MonoBehaviour
 
         SetNewMaterial();
 
-        // The colour is set on the copy only, while the renderer's materials receive just its
-        // shader.
+        // The colour is set on the copy and painted on the renderer's materials, which receive
+        // the copy's shader.
         matAssignat.SetColor("EmissionArmadura", currentColor);
         matAssignat.SetFloat("FresnelPower", 9);
+        PintarGrauDestruccio(0);
 
     }
 
@@ -101,7 +102,7 @@ public class ChangeColorArmadura : MonoBehaviour
     /// Restaurar arma armadura
     /// </summary>
     /// <param name="grauDestruccio"></param>
-    public void RestaurarArmaArmadura(float grauDestruccio = 1)
+    public void RestaurarArmaArmadura(float grauDestruccio = 0)
     {
         AssignarMatFloodieObjecte(false);
         PintarGrauDestruccio(grauDestruccio);

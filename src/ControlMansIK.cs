@@ -115,11 +115,11 @@ public class ControlMansIK : MonoBehaviour
 
         if (controlarIkAutomatic)
         {
-            // In automatic mode the weight comes from the animation. Otherwise the value from
-            // SetIKWeight is used, and ikObjHandler must be set.
+            // In automatic mode the weight comes from the animation and the target from the ground
+            // raycast. Otherwise the value from SetIKWeight and the target of ikObjHandler are used.
             maWeight = animator.GetFloat(nomIk);
         }
-        else
+        else if (ikObjHandler != null)
         {
             
             maPosFinal = ikObjHandler.position;
@@ -140,13 +140,12 @@ public class ControlMansIK : MonoBehaviour
                 }
 
                 // Set the hand target position and rotation, if one has been assigned
-                if (ikObjHandler != null)
+                if (ikObjHandler != null || controlarIkAutomatic)
                 {
-                    // The goal is set from ikObjHandler directly, so the raycast result and
-                    // maOffsetY are not used here.
-                    animator.SetIKPosition(ikJugador, ikObjHandler.position);
+                    // maOffsetY is not used here.
+                    animator.SetIKPosition(ikJugador, maPosFinal);
                     animator.SetIKPositionWeight(ikJugador, maWeight);
-                    animator.SetIKRotation(ikJugador, ikObjHandler.rotation);
+                    animator.SetIKRotation(ikJugador, maRotFinal);
                     animator.SetIKRotationWeight(ikJugador, maWeight);
                 }
             } 

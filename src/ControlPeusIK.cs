@@ -107,10 +107,12 @@ public class ControlPeusIK : MonoBehaviour
     }
     void OnAnimatorIK()
     {
-            // This runs before the null check below, so ikObjHandler must be set before the first
-            // IK pass.
+        // Only an assigned handler replaces the raycast target.
+        if (ikObjHandler != null)
+        {
             peuPosFinal = ikObjHandler.position;
             peuRotFinal = ikObjHandler.rotation;
+        }
 
         if (medielerAnimator)
         {

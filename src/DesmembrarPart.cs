@@ -45,8 +45,7 @@ public class DesmembrarPart : MonoBehaviour
 
         VestimentaController vc = GetComponentInParent<EsserViuController>().GetComponentInChildren<VestimentaController>();
         vc.ObtenirVestimentesUbicacio(armaduraCos);
-        // The list keeps parts found for earlier cuts too, so only this zone's parts not yet
-        // bound to this piece are moved.
+        // Only this zone's parts not yet bound to this piece are moved.
         foreach (PartVestimenta part in vc.GetPartsTalladesUbicacio())
         {
             if (part.ContePartEspecifica(armaduraCos) && part.GetPartPerEquipar().targetMeshRenderer != PartTalladaSkinnedMesh)

@@ -91,7 +91,7 @@ public class DetectaTerra : MonoBehaviour
             {
                 // Rotates the current forward axis onto the surface normal, which is a different
                 // alignment from AlinearTerra, where the up axis follows the normal.
-                transform.rotation = Quaternion.FromToRotation(transform.forward, hit.normal);
+                transform.rotation = Quaternion.FromToRotation(transform.forward, hit.normal) * transform.rotation;
             }
 
             inclinacioCorregida = true;

@@ -194,7 +194,9 @@ public class Equipar : MonoBehaviour
         Dictionary<string, Transform> boneMap = new Dictionary<string, Transform>();
         foreach (Transform bone in clothMeshRenderer.bones)
         {
-            boneMap[bone.gameObject.name] = null;
+            // Bones left unmatched by EquiparRoba are null.
+            if (bone != null)
+                boneMap[bone.gameObject.name] = null;
         }
         gameObject.GetComponent<SkinnedMeshRenderer>().bones = ossosPropis;
     }

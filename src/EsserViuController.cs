@@ -172,9 +172,7 @@ public class EsserViuController : MonoBehaviour
         while (calculatemps)
         {
             tempsPosLluitaStop += Time.deltaTime;
-            // Elapsed time wraps every 60 seconds and is rounded, so durations of 60 or more never
-            // expire.
-            if (System.Convert.ToInt32(tempsPosLluitaStop % 60) > _mod.duracio)
+            if (tempsPosLluitaStop > _mod.duracio)
             {
                 calculatemps = false;
                 break;

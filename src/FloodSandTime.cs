@@ -66,7 +66,7 @@ public class FloodSandTime : MonoBehaviour
     /// <summary>
     /// FixedUpdate reports the fixed step as Time.deltaTime, so the lerp below advances per physics
     /// step. In floodies view, damage grows by desgastFloodiesCombat each step. Outside it, sand
-    /// refills while the shader level is below fullFloodiesLevel.
+    /// refills while the shader level is below maxFloodiesLevel.
     /// </summary>
     void FixedUpdate()
     {
@@ -86,7 +86,7 @@ public class FloodSandTime : MonoBehaviour
         }
         else
         {
-            if (sandOriginal < fullFloodiesLevel)
+            if (sandOriginal < maxFloodiesLevel)
             {
                 ModificarArena();
             }
@@ -111,6 +111,7 @@ public class FloodSandTime : MonoBehaviour
     {
         // Outside the view each step removes desgastFloodiesCombat of accumulated damage.
         SumaFloodies(desgastFloodiesCombat);
+        CanviarNivellArena(amountToAdd);
         CalcularFloodiesSandTime();
     }
 

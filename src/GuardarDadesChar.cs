@@ -62,9 +62,9 @@ public class GuardarDadesChar : MonoBehaviour
             // Without this binder, BinaryFormatter would construct any type named in the file; the
             // binder restricts it to game types and simple system types.
             bf.Binder = new AtributsPersonatgeBinder();// nomes acceptem els tipus del joc i tipus basics
-            FileStream file = File.Open(savedGamesPath + fileName, FileMode.Open); // obrim el fitxer same que guardem
+            using FileStream file = File.Open(savedGamesPath + fileName, FileMode.Open); // obrim el fitxer same que guardem
             // The loaded data is copied into the caller's object, not returned; a corrupt file or
-            // refused type throws and leaves the stream open.
+            // refused type throws, and the stream is closed all the same.
             MediepolysJugador.CopiarAtributsPersonatge((AtributsPersonatge)bf.Deserialize(file));//desserialitzem el que hi ha guardat al fitxer i el passem a CarregarAtributs.
             file.Close();
         }

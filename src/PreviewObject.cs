@@ -45,6 +45,8 @@ public class PreviewObject : MonoBehaviour
 
     public void CanviaColor()
     {
+        // A collider destroyed or disabled inside the trigger sends no exit.
+        col.RemoveAll(x => x == null || !x.enabled || !x.gameObject.activeInHierarchy);
 
 
         // The preview is buildable only when no layer 9 collider overlaps it.

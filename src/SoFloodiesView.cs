@@ -17,6 +17,8 @@ public class SoFloodiesView : SoObjecte
     {
         if (inView != null)
             StopCoroutine(inView);
+        if (outView != null)
+            StopCoroutine(outView);
         inView = StartCoroutine(EntrantSoView());
     }
 
@@ -46,8 +48,9 @@ public class SoFloodiesView : SoObjecte
 
     IEnumerator EntrantSoView()
     {
-        // With step 0.1, volume reaches 0.4 in 4 frames; the clip starts only after the fade ends.
+        // With step 0.1, volume reaches 0.4 in 4 frames; the clip starts as the fade begins.
         source.volume = 0;
+        PlaySo(FloodiesView);
         while (source.volume < maxVol)
         {
             source.volume += volumeSteps;
@@ -55,6 +58,5 @@ public class SoFloodiesView : SoObjecte
 
         }
         source.volume = maxVol;
-        PlaySo(FloodiesView);
     }
 }

@@ -21,8 +21,7 @@ public class Vestimenta : MonoBehaviour
     public bool vestimentaEquipada = false;
 
     /// <summary>
-    /// Never cleared, so each call to DetectaVestimentaUbicacio adds to earlier results and a
-    /// repeated call repeats parts.
+    /// The parts found by the last call to DetectaVestimentaUbicacio.
     /// </summary>
     List<PartVestimenta> vestTrobat = new List<PartVestimenta>();
     private void Awake()
@@ -40,6 +39,7 @@ public class Vestimenta : MonoBehaviour
     {
         // cont is counted but never read.
         int cont = 0;
+        vestTrobat.Clear();
         for (int i = 0; i < partsVestimenta.Length; i++)
         {
             if (partsVestimenta[i].ContePartEspecifica(ubic))

@@ -12,8 +12,7 @@ public class VestimentaController : MonoBehaviour
     /// </summary>
     private Dictionary<TipusArmadura, Vestimenta> vestimentaEquipada = new Dictionary<TipusArmadura, Vestimenta>();
     /// <summary>
-    /// Only ever added to in ObtenirVestimentesUbicacio and never cleared, so repeated calls gather
-    /// duplicates.
+    /// The parts found by the last call to ObtenirVestimentesUbicacio.
     /// </summary>
     private List<PartVestimenta> engantxaParts = new List<PartVestimenta>();
     Vestimenta[] vestimenta;
@@ -71,6 +70,7 @@ public class VestimentaController : MonoBehaviour
                 item.GetPartPerEquipar().Despullar();
                 item.GetPartPerEquipar().estaEquipada = false;
             }
+            vestimentaEquipada[ve.ubicacioGenerica].transform.SetParent(null);
             vestimentaEquipada.Remove(ve.ubicacioGenerica);
         }
 
@@ -82,13 +82,18 @@ public class VestimentaController : MonoBehaviour
         // Equipping does not recalculate termic, so TermicActual stays out of date until a
         // recalculation or an unequip.
         vestimentaEquipada.Add(ve.ubicacioGenerica, ve);
-        // Parenting moves the garment with the wearer; unequipping sets the parent back to null.
+        // Parenting moves the garment with the wearer; unequipping or replacing it sets the parent
+        // back to null.
         ve.transform.SetParent(this.transform);
     }
     public void DesequiparVestimentaSeleccionada(Vestimenta ve)
     {
-        // Remove does nothing if the slot is missing, and the garment's parts are not undressed
-        // here.
+        foreach (PartVestimenta item in ve.GetPartsPerVestir())
+        {
+            item.GetPartPerEquipar().Despullar();
+            item.GetPartPerEquipar().estaEquipada = false;
+        }
+        // Remove does nothing if the slot is missing.
         vestimentaEquipada.Remove(ve.ubicacioGenerica);
         ve.transform.SetParent(null);
         CalculaTermicVestimenta();
@@ -117,10 +122,9 @@ public class VestimentaController : MonoBehaviour
     }
     public void ObtenirVestimentesUbicacio(TipusArmadura armaduraCos)
     {
+        engantxaParts.Clear();
         foreach (KeyValuePair<TipusArmadura, Vestimenta> item in vestimentaEquipada)
         {
-            // This adds to each garment's list, which is never reset, so parts found by earlier
-            // calls come back again.
             item.Value.DetectaVestimentaUbicacio(armaduraCos);
             List<PartVestimenta> parts = new List<PartVestimenta>();
             foreach (PartVestimenta part in item.Value.GetVestimentaTrobat())

@@ -96,6 +96,10 @@ public class ArmaduraTests
         // Tinted from green towards red by the wear: 0.09 x (60 GrauDestruccio, 60 (1 - GrauDestruccio), 0).
         Assert.Equal(5.4f * at.GrauDestruccio, mat.GetColor("EmissionArmadura").r, 3);
         Assert.Equal(30, e.Esser.armaduraController.DefensaArmaduraActual());
+        // Restored, it is the healthy green again.
+        e.Casc.GetComponentInChildren<ChangeColorArmadura>().RestaurarArmaArmadura();
+        Assert.Equal(0, mat.GetColor("EmissionArmadura").r);
+        Assert.Equal(5.4f, mat.GetColor("EmissionArmadura").g, 3);
     }
 
     [Fact]
@@ -132,6 +136,33 @@ public class ArmaduraTests
         Assert.Same(malla.transform, os.parent);
         Assert.True(col.enabled);
         Assert.False(rb.isKinematic);
+    }
+
+    [Fact]
+    public void EsTreuLaRobaAmbUnOsQueElCosNoTeIEsTrobaCadaPartUnCop()
+    {
+        Escena e = Escena.Construir();
+        VestimentaController vc = e.Jugador.GetComponent<VestimentaController>();
+        SkinnedMeshRenderer malla = e.Tunica.GetComponentInChildren<SkinnedMeshRenderer>();
+        Transform os = malla.bones[0];
+        // A bone the body lacks is left unbound while worn.
+        malla.bones = new[] { os, new GameObject("Cua").transform };
+        Toca(e, e.Tunica);
+        e.Tecla(KeyCode.E);
+        Assert.Null(malla.bones[1]);
+
+        // The parts worn on a zone, asked twice, then on a bare zone.
+        vc.ObtenirVestimentesUbicacio(TipusArmadura.TroncSuperior);
+        vc.ObtenirVestimentesUbicacio(TipusArmadura.TroncSuperior);
+        Assert.Single(vc.GetPartsTalladesUbicacio());
+        vc.ObtenirVestimentesUbicacio(TipusArmadura.Cap);
+        Assert.Empty(vc.GetPartsTalladesUbicacio());
+
+        // Taken off: no longer worn, with its own bones and body back.
+        vc.DesequiparVestimentaSeleccionada(e.Tunica);
+        Assert.False(malla.GetComponent<Equipar>().estaEquipada);
+        Assert.Same(os, malla.bones[0]);
+        Assert.Same(malla.transform, os.parent);
     }
 
     [Theory]

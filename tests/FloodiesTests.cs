@@ -265,15 +265,14 @@ public class FloodiesTests
         Assert.Equal(0.55f, vinyeta.intensity.value);
         Assert.Equal(0.55f, cromatica.intensity.value);
         Assert.True(particules.isEmitting);
-        // The sound fades in before it plays; the fog thickens step by step.
+        // The sound plays as it fades in; the fog thickens step by step.
         Assert.Equal(0.2f, so.volume, 3);
-        Assert.False(so.isPlaying);
+        Assert.Equal("floodiesView", so.lastPlayedClip.name);
+        Assert.True(so.isPlaying);
         Assert.InRange(RenderSettings.fogDensity, 0.003f, 0.004f);
         Host.RunFrames(2);
         Assert.Equal(0.4f, so.volume, 3);
-        Assert.False(so.isPlaying);
         Host.RunFrames(1);
-        Assert.Equal("floodiesView", so.lastPlayedClip.name);
         Assert.True(so.isPlaying);
         Host.RunFrames(7);
         Assert.Equal(0.01f, RenderSettings.fogDensity);
@@ -311,5 +310,8 @@ public class FloodiesTests
         Assert.Equal(1, esdeveniments.EventsRebuts(TipusEventMedieler.FloodSandTimeFin));
         Assert.Equal(1, esdeveniments.EventsRebuts(TipusEventMedieler.MeidepolysView));
         Assert.Equal(1, Time.timeScale);
+        // Back in the normal view the sand time refills.
+        Host.RunFrames(600);
+        Assert.InRange(temps.GetSandLevel(), 99, 100);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -102,6 +103,38 @@ public class IKTests
         ma.SetIKActive(false);
         Host.RunFrames(1);
         Pesos(e.Anim, AvatarIKGoal.LeftHand, 0);
+    }
+
+    [Fact]
+    public void SenseObjecteLaMaBuscaElTerraEnAutomaticIEsDeixaApagadaIElPeuEspera()
+    {
+        Escena e = Escena.Construir();
+        var errors = new List<string>();
+        Application.LogCallback escolta = (text, pila, tipus) => { if (tipus == LogType.Exception) errors.Add(text); };
+        Application.logMessageReceived += escolta;
+        // A shelf just under the left hand.
+        Vector3 sota = e.Anim.GetBoneTransform(HumanBodyBones.LeftHand).position - new Vector3(0, 0.02f, 0);
+        var prestatge = new GameObject("Prestatge");
+        prestatge.transform.position = sota - new Vector3(0, 0.1f, 0);
+        prestatge.AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.2f, 0.4f);
+        var ma = e.Jugador.AddComponent<ControlMansIK>();
+        ma.InicialitzarIk("maEsquerra", AvatarIKGoal.LeftHand, true);
+        ma.ControlarIkAutomatic(true);
+        e.Anim.SetFloat("maEsquerra", 0.5f);
+        // A foot whose object is not given yet.
+        var peu = e.Jugador.AddComponent<ControlPeusIK>();
+        (peu.medielerAnimator, peu.dret) = (e.Anim, true);
+        peu.InicialitzarIk("peuDret", AvatarIKGoal.RightFoot, true);
+        Host.RunFrames(1);
+        Comu.Igual(sota, e.Anim.GetIKPosition(AvatarIKGoal.LeftHand));
+        Pesos(e.Anim, AvatarIKGoal.LeftHand, 0.5f);
+        // Not automatic, with no object, switched off: the hand is let go.
+        ma.ControlarIkAutomatic(false);
+        ma.SetIKActive(false);
+        Host.RunFrames(1);
+        Application.logMessageReceived -= escolta;
+        Pesos(e.Anim, AvatarIKGoal.LeftHand, 0);
+        Assert.Empty(errors);
     }
 
     [Fact]

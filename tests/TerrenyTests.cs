@@ -83,10 +83,12 @@ public class TerrenyTests
         arbre.transform.position += new Vector3(0, 5, 0);
         Assert.Equal(5, dt.DistanciaTerra(), 3);
 
-        // Facing +z, the correction turns the forward axis onto the ground's normal; only the first time.
-        arbre.transform.rotation = Quaternion.identity;
+        // Facing +x, the correction turns the forward axis onto the ground's normal from the turn it has; only the
+        // first time.
+        arbre.transform.rotation = Quaternion.Euler(0, 90, 0);
         dt.CorregirInclinacio();
         Comu.Igual(Vector3.up, arbre.transform.forward);
+        Comu.Igual(new Vector3(0, 0, -1), arbre.transform.right);
         arbre.transform.rotation = Quaternion.identity;
         dt.CorregirInclinacio();
         Comu.Igual(Vector3.forward, arbre.transform.forward);
