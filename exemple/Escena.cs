@@ -42,9 +42,6 @@ public class Escena
     public static Escena Construir()
     {
         Host.Reset();
-        // A fresh start of the game: no wave running yet (a static flag of the zones).
-        typeof(EnemyWaves).GetField("spawnActivated", System.Reflection.BindingFlags.NonPublic
-            | System.Reflection.BindingFlags.Static).SetValue(null, false);
         var e = new Escena();
         e.sangCop = Prefab(Nou("SangCop", null)).AddComponent<ParticleSystem>();
         e.sangEsquitx = Prefab(Nou("SangEsquitx", null)).AddComponent<VisualEffect>();

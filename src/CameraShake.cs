@@ -24,9 +24,8 @@ public class CameraShake : MonoBehaviour
             float inY = Random.Range(-1f, 1f) * magnitude;
             float inZ = Random.Range(-1f, 1f) * magnitude;
 
-            // Offsets replace the position instead of adding to it, so the camera jitters around
-            // the parent's origin, not around originalPos.
-            medCon.CameraActiva.transform.localPosition = new Vector3(inX, inY, inZ);
+            // The camera jitters around originalPos.
+            medCon.CameraActiva.transform.localPosition = originalPos + new Vector3(inX, inY, inZ);
             shakeDuration += Time.deltaTime;
             yield return null;
         }

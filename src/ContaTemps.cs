@@ -11,14 +11,9 @@ public class ContaTemps
     {
         if (countdown)
         {
-            time = 0;
-            do
-            {
-                time += Time.deltaTime;
-                // time % waitSec is never above time, so the loop always ends after one pass;
-                // waitSec 0 gives NaN, which ends it too.
-                waitTime = (int)(time % waitSec);
-            } while (time < waitTime);
+            // Time adds up over the calls, one a frame, until waitSec seconds have passed.
+            time += Time.deltaTime;
+            if (time < waitSec) { return false; }
             countdown = false;
         }
         return true; 

@@ -15,10 +15,9 @@ public class EnemyWaves : MonoBehaviour
     public SpawnEnemies spawn;
     private EsserViuController entrarSpawn;
     /// <summary>
-    /// Static, so this flag is shared by every EnemyWaves in the scene; one zone turning it on
-    /// makes all of them spawn.
+    /// Each zone's own: only the zone the player entered spawns.
     /// </summary>
-    private static bool spawnActivated = false;
+    private bool spawnActivated = false;
 
     public float timer = 0.0f;
     public int seconds = 0;

@@ -73,9 +73,9 @@ public class ExplosioController : MonoBehaviour
                 if (activarMetralla)
                 {
                     metrallaGenerada = 0;
-                    // The int overload excludes 10, and the bound is re-rolled on every check, so
-                    // the count is not one uniform draw from 2..9.
-                    while (metrallaGenerada < Random.Range(2, 10))
+                    // One draw from 2..9 (the int overload excludes 10).
+                    int metrallaTotal = Random.Range(2, 10);
+                    while (metrallaGenerada < metrallaTotal)
                     {
                         CrearExplosio();
                         metrallaGenerada++;

@@ -84,6 +84,7 @@ public class ImpacteArma : MonoBehaviour
 			{
 				mySelf = GetComponentInParent<EsserViuController>();
 			}
+			itsatrap = mySelf == null;
 		}
 		catch
 		{
@@ -173,6 +174,8 @@ public class ImpacteArma : MonoBehaviour
 	public void TargetHitted(Rigidbody objClavat, Vector3 direction, Vector3 rotacio, float força, bool die)
 	{
 		int indexHit = 0;
+		// Set again only by a cut and pin of this hit.
+		clavarDesmembrat = false;
         // A set trap mask takes priority; otherwise the owner's monster layers decide what counts
         // as a target.
         if (trampaLayer.value > 0)
@@ -300,13 +303,13 @@ public class ImpacteArma : MonoBehaviour
                         objClavat, direction, rotacio, força, die);
 				}
 
-                // If anything inside the try throws, the rest of the branch is skipped silently,
-                // but pinning and blood below still run.
+                // If anything inside the try throws, the rest of the branch is skipped (the error
+                // is logged), but pinning and blood below still run.
                 ImpacteSang(direction, força);
 			}
-			catch
+			catch (System.Exception ex)
 			{
-
+				Debug.Log("ImpacteArma.cs: " + ex.Message);
 			}
 
             if (clavarDesmembrat && evcObjecteClavat.GetRagdollController().IsDead
@@ -315,7 +318,7 @@ public class ImpacteArma : MonoBehaviour
 
             ImpacteSang(direction, força);
 		}
-		else if((mySelf.objectesCapa.value & (1 << objClavat.gameObject.layer)) > 0)
+		else if(mySelf != null && (mySelf.objectesCapa.value & (1 << objClavat.gameObject.layer)) > 0)
 		{
             DestruibleController dcObjecteClavat = objClavat.gameObject.GetComponentInParent<DestruibleController>();
 			if (!llistaObjectesDestruibles.Contains(dcObjecteClavat))
@@ -333,9 +336,9 @@ public class ImpacteArma : MonoBehaviour
 					clavarDesmembrat = true;
 				}
 			}
-			catch
+			catch (System.Exception ex)
 			{
-
+				Debug.Log("ImpacteArma.cs: " + ex.Message);
 			}
         }
 
@@ -367,7 +370,7 @@ public class ImpacteArma : MonoBehaviour
 			Vector3.down,
 			out RaycastHit hit,
 			20f,
-			(int)mySelf.GetMedielerController().Ground);
+			mySelf != null ? (int)mySelf.GetMedielerController().Ground : Physics.DefaultRaycastLayers);
 
 		if (armadura)
 		{
@@ -408,6 +411,10 @@ public class ImpacteArma : MonoBehaviour
 	/// </summary>
 	void ClavantAlMembre(Rigidbody objClavat)
 	{
+		// A body already pinned to this weapon is not pinned again.
+		FixedJoint clavat = objClavat.GetComponent<FixedJoint>();
+		if (clavat != null && clavat.connectedBody == rigidBodyPart)
+			return;
 		if ((poderPenetracio > 0 && esClavable) || alwaysSpiky)
 		{
 			objClavat.transform.position = engantxarPart.position;
@@ -451,7 +458,9 @@ public class ImpacteArma : MonoBehaviour
 		if (forcaRagdoll > 2000)
 			forcaRagdoll = 2000;
 
-		direccioAtac = evcObjecteClavat.GetMedielerController().GetDireccioHit(mySelf, die);
+		// A trap has no owner, so its hit has no direction.
+		if (mySelf != null)
+			direccioAtac = evcObjecteClavat.GetMedielerController().GetDireccioHit(mySelf, die);
 
 		if(direccioAtac != -1)
             eotEnemic.SetPosicioCop(direccioAtac);
@@ -470,7 +479,8 @@ public class ImpacteArma : MonoBehaviour
 
             if (die)
 			{
-				mySelf.GetMedielerController().EnemiesFocused().EliminarTarget(evcObjecteClavat);
+				if (mySelf != null)
+					mySelf.GetMedielerController().EnemiesFocused().EliminarTarget(evcObjecteClavat);
 				eotEnemic.RagdollHitReaction(blockAttack);
 			}
 			else if (itsatrap)

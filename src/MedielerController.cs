@@ -2408,11 +2408,11 @@ public class MedielerController : MonoBehaviour
 
         float angle = Vector3.SignedAngle(enemy.GetRagdollController().transform.position - ragDoll.transform.position, ragDoll.transform.forward, Vector3.up);
 
-        if (angle < 45f && angle < -45f)
+        if (angle < 45f && angle > -45f)
         {
             valor = 3;
         }
-        else if (angle > 135f && angle > -135f)
+        else if (angle > 135f || angle < -135f)
         {
             valor = 2;
         }

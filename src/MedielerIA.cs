@@ -17,6 +17,8 @@ public class MedielerIA : MonoBehaviour
     public bool searchForEnemies;
     private int actitud;
     private EnumEstatMoviment estatAnterior, estatActual;
+    // Kept between frames, so the search starts once its 2 s have passed.
+    private ContaTemps contador = new ContaTemps();
     // Start is called before the first frame update
     void Start()
     {
@@ -56,9 +58,6 @@ public class MedielerIA : MonoBehaviour
 
     private void LateUpdate()
     {
-        // A new counter is built every frame, so any time kept inside it does not carry over
-        // between frames.
-        ContaTemps contador = new ContaTemps();
         if (contador.ContaSegons(2))
         {
             if (actitud != 0)

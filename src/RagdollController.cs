@@ -63,6 +63,9 @@ public class RagdollController : MonoBehaviour
             {
                 this.medielerController = GetComponent<MedielerControllerDesmembrat>();
                 this.AssignarRigidBodies();
+                // The death below turns these off, so they are fetched first.
+                anim = medielerController.GetComponent<Animator>();
+                charController = medielerController.GetComponent<CharacterController>();
                 EnableRagdollDead();
             }
             else

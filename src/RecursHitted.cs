@@ -119,9 +119,10 @@ public class RecursHitted : MonoBehaviour
     public void AssignarGuerrer(EsserViuController esser)
     {
         guerrer = esser;
-        // The impact helper is told who holds the weapon, so the wielder and the camera shake
-        // change together.
+        // The impact helper is told who holds the weapon, so the wielder, the trap flag and the
+        // camera shake change together.
         impArmaRecurs.mySelf = guerrer;
+        impArmaRecurs.itsatrap = guerrer == null;
         cShake = esser.GetMedielerController().CShake;
     }
     public void AssignarLlençador(EsserViuController esser)

@@ -45,6 +45,10 @@ public class SpawnWeapons : MonoBehaviour
                     medEnemic.GetMedielerController().PickUpWeaponsController().EscullArmaSeguent();
                     medEnemic.GetMedielerController().PickUpWeaponsController().Recollir();
                 }
+                else
+                {
+                    Destroy(armaMirar);
+                }
             }
         }
     }

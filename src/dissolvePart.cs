@@ -120,10 +120,14 @@ public class dissolvePart: MonoBehaviour
 
     public void AmagarSkin()
     {
-        NivellDissolve = minDissolve;
+        NivellDissolve = maxDissolve;
         if (amagarSkin != null)
         {
             StopCoroutine(amagarSkin);
+        }
+        if (restaurarSkin != null)
+        {
+            StopCoroutine(restaurarSkin);
         }
         amagarSkin = StartCoroutine(HideSkin());
     }
@@ -134,6 +138,10 @@ public class dissolvePart: MonoBehaviour
         if (restaurarSkin != null)
         {
             StopCoroutine(restaurarSkin);
+        }
+        if (amagarSkin != null)
+        {
+            StopCoroutine(amagarSkin);
         }
         restaurarSkin = StartCoroutine(RestauraSkin());
     }
@@ -157,8 +165,8 @@ public class dissolvePart: MonoBehaviour
     private IEnumerator RestauraSkin()
     {
         // The step is subtracted here, so it must be negative for the level to rise and the loop
-        // to end.
-        while (amountToAdd < fullDissolveLevel)
+        // to end; the loop also waits for the eased level to come back.
+        while (amountToAdd < fullDissolveLevel || NivellDissolve < fullDissolveLevel)
         {
             amountToAdd -= CalculaPercentatge(dissolveQuantitat);
             CanviarNivellPell(amountToAdd);
@@ -178,6 +186,8 @@ public class dissolvePart: MonoBehaviour
     public void AnularEfecteSkin()
     {
         dhc.HideFloodiesHitSkin();
+        // Whole at once: the ease starts at the full level.
+        NivellDissolve = fullDissolveLevel;
         CanviarNivellPell(fullDissolveLevel);
     }
 
@@ -196,9 +206,10 @@ public class dissolvePart: MonoBehaviour
 
     private void CanviarNivellPell(float sandFinal = 1.0f)
     {
-        // Eases from NivellDissolve toward the target by deltaTime * speedDissolve; at 60 fps and
-        // speed 10 the factor is about 0.17.
-        ChangeSkinLevel(Mathf.Lerp(NivellDissolve, sandFinal, Time.deltaTime * speedDissolve));
+        // Eases from NivellDissolve toward the target by deltaTime * speedDissolve, and keeps the
+        // result as the next start; at 60 fps and speed 10 the factor is about 0.17.
+        NivellDissolve = Mathf.Lerp(NivellDissolve, sandFinal, Time.deltaTime * speedDissolve);
+        ChangeSkinLevel(NivellDissolve);
     }
 
     /// <summary>

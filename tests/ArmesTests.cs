@@ -71,6 +71,7 @@ public class ArmesTests
     {
         Escena e = Escena.Construir();
         EsserViuController enemic = Cops.Enemic(e, 0, 2);
+        enemic.transform.rotation = Quaternion.Euler(0, 180, 0);
         Recull(e);
         PickUpWeapons puw = e.Medieler.PickUpWeaponsController();
         Assert.Same(e.Arma, puw.ArmaEquipadaActualment());
@@ -95,6 +96,8 @@ public class ArmesTests
         // The bone is pushed along the blow (BoneController), at a finite speed (its mass is not 0).
         Vector3 empenta = os.GetComponent<Rigidbody>().velocity;
         Assert.True(empenta.z > 0 && float.IsFinite(empenta.magnitude));
+        // The enemy faces the player: a hit from the front.
+        Assert.Equal(3, enemic.GetComponent<Animator>().GetInteger("hitDirection"));
         Assert.Equal(força + 1, Cops.Exp(e.Esser, TipusAtributsEsserViu.força));
         Assert.Equal(resistencia + 1, Cops.Exp(enemic, TipusAtributsEsserViu.resistencia));
         Assert.NotEqual(Vector3.zero, e.Camera.transform.localPosition);
@@ -127,7 +130,7 @@ public class ArmesTests
     public void EsDesgastaIColpejaUnCopPerEnemicISwing()
     {
         Escena e = Escena.Construir();
-        EsserViuController primer = Cops.Enemic(e, 0, 2), segon = Cops.Enemic(e, 1, 2);
+        EsserViuController primer = Cops.Enemic(e, 0, 2), segon = Cops.Enemic(e, -1, 2);
         Recull(e);
         AtMaterialItems at = e.Arma.GetComponent<AtMaterialItems>();
         at.durabilitatOriginal = at.durabilitat = 2000;
@@ -139,6 +142,8 @@ public class ArmesTests
         Assert.Equal(floodies, Cops.Floodies(primer));
         Cops.Contacte(e.Arma, Cops.Os(segon, "Spine"), Vector3.forward);
         Assert.Equal(2000 - 2 * desgast, at.durabilitat);
+        // The player stands behind it: a hit from the back.
+        Assert.Equal(2, segon.GetComponent<Animator>().GetInteger("hitDirection"));
         Cops.Cop(e, e.Arma, Cops.Os(primer, "Head"), Vector3.forward);
         Assert.Equal(2000 - 3 * desgast, at.durabilitat);
         Assert.Equal(3, e.Medieler.GetUltimateAttack().currentChargingLevel);
@@ -229,6 +234,28 @@ public class ArmesTests
         // One blister each time 5 more are lost: at 6 and at 12.
         int cristalls = Physics.OverlapSphere(lloc + Vector3.up * 3, 3).Count(c => c.name == "CristallFloodies(Clone)");
         Assert.Equal(2, cristalls);
+    }
+
+    /// <summary>The axe on the floor, with no owner, set as a trap on the bones' layer.</summary>
+    [Fact]
+    public void UnaTrampaSenseAmoEmpenyITallaUnBanditViu()
+    {
+        Escena e = Escena.Construir();
+        EsserViuController enemic = Cops.Enemic(e, 0, 2);
+        Host.RunFrames(1);
+        ImpacteArma trampa = e.Arma.GetComponent<ImpacteArma>();
+        (trampa.esTrampa, trampa.trampaLayer) = (true, enemic.monstresCapa);
+        Rigidbody espina = Cops.Os(enemic, "Spine").GetComponent<Rigidbody>();
+        trampa.TargetHitted(espina, Vector3.forward, Vector3.zero, 10, false);
+        Assert.True(enemic.GetComponent<Animator>().GetBool("isHitted"));
+        Assert.True(espina.velocity.z > 0);
+        // A trap cuts a limb of a target that still has floodies.
+        DesmembrarPart cap = enemic.GetComponentInChildren<DesmembrarPart>();
+        trampa.TargetHitted(cap.GetComponent<Rigidbody>(), Vector3.forward, Vector3.zero, 10, false);
+        Assert.True(cap.membreDesmembrat.activeSelf);
+        // The barrel is not on its layer: untouched.
+        trampa.TargetHitted(e.Destruible.GetComponent<Rigidbody>(), Vector3.forward, Vector3.zero, 10, false);
+        Assert.Equal(12, e.Destruible.CaracteristiquesObjecte().durabilitat);
     }
 
     public enum Cas { Lliure, Defensa, TrencaDefensa, Dash, SenseSwing }

@@ -87,8 +87,12 @@ public class CameraTests
         cam.localPosition = new Vector3(0, 0.5f, -1);
         e.Medieler.CShake.ShakingCamera(0.1f, 0.3f);
         Host.RunFrames(2);
+        // Each shake jitters the camera within 0.3 a side of where it was.
+        Assert.InRange(Vector3.Distance(new Vector3(0, 0.5f, -1), cam.localPosition), 0, 0.52f);
         e.Medieler.CShake.ShakingCamera(0.1f, 0.3f);
-        Host.RunFrames(8);
+        Host.RunFrames(1);
+        Assert.InRange(Vector3.Distance(new Vector3(0, 0.5f, -1), cam.localPosition), 0, 0.52f);
+        Host.RunFrames(7);
         Comu.Igual(new Vector3(0, 0.5f, -1), cam.localPosition);
     }
 

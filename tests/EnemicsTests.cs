@@ -32,7 +32,7 @@ public class EnemicsTests
         Random.InitState(7);
         MedielerEnemicController en = Enemic(e, 3, 5);
         Animator anim = en.GetComponent<Animator>();
-        Host.RunFrames(1);
+        Host.RunFrames(101);
         PartArmadura armadura = en.esserEnemic.armaduraController.GetPartArmadura(TipusArmadura.TroncSuperior);
         Assert.Equal(tier, armadura.GetComponent<CategoriaObjecte>().classeObjecte);
         EquiparArma arma = en.PickUpWeaponsController().ArmaEquipadaActualment();
@@ -95,7 +95,9 @@ public class EnemicsTests
         Assert.Equal(nom, en.PickUpWeaponsController().ArmaEquipadaActualment().name);
     }
 
-    /// <summary>By distance, as fractions of the view radius 20: fight to 2, walk to 7, trot to 17, idle to 20.</summary>
+    /// <summary>
+    /// After its first 2 s, by distance, as fractions of the view radius 20: fight to 2, walk to 7, trot to 17, idle to 20.
+    /// </summary>
     [Theory]
     [InlineData(2, EnumEstatMoviment.LluitarEnemic)]
     [InlineData(7, EnumEstatMoviment.Caminar)]
@@ -106,6 +108,8 @@ public class EnemicsTests
         Escena e = Escena.Construir();
         MedielerEnemicController en = Enemic(e, 0, distancia);
         Host.RunFrames(1);
+        Assert.False(en.GetComponent<Animator>().GetBool("PosicioAtac"));
+        Host.RunFrames(100);
         Assert.Equal(estat, en.EstatMoviment());
         Assert.True(en.GetComponent<Animator>().GetBool("PosicioAtac"));
     }
@@ -116,7 +120,7 @@ public class EnemicsTests
         Escena e = Escena.Construir();
         MedielerEnemicController en = Enemic(e, 0, 5);
         Animator anim = en.GetComponent<Animator>();
-        Host.RunFrames(1);
+        Host.RunFrames(101);
         en.transform.position = new Vector3(0, 0.08f, 20.5f);
         Host.RunFrames(1);
         Assert.Equal(EnumEstatMoviment.Idle, en.EstatMoviment());
@@ -140,7 +144,7 @@ public class EnemicsTests
         Escena e = Escena.Construir();
         MedielerEnemicController en = Enemic(e, x, z, gir);
         Enemic(e, 0, 35);
-        Host.RunFrames(5);
+        Host.RunFrames(105);
         Assert.False(en.GetComponent<Animator>().GetBool("PosicioAtac"));
         Assert.Equal(gir, en.transform.eulerAngles.y, 1);
     }
@@ -156,7 +160,7 @@ public class EnemicsTests
         e.EnemicPrefab.esserEnemic.tActitud = actitud;
         MedielerEnemicController en = Enemic(e, 3, 5);
         float angle = AngleAlJugador(en, e);
-        Host.RunFrames(50);
+        Host.RunFrames(150);
         Assert.Equal(sentit, System.Math.Sign(System.Math.Round(AngleAlJugador(en, e) - angle, 1)));
         Assert.Equal(sentit != 0, en.GetComponent<Animator>().GetBool("PosicioAtac"));
     }

@@ -80,7 +80,7 @@ public class FloodiesTests
         }
         Assert.False(veri);
         Assert.Equal(floodies - 5000, rellotge.GetCurrentFloodies());
-        Assert.InRange(minim, 75, 85);
+        Assert.InRange(minim, 0, 10);
         Assert.True(pellFloodies.activeSelf);
         Host.RunFrames(60);
         Assert.True(pell.GetFloat("_Cutoff") > 99.9f);
@@ -98,6 +98,14 @@ public class FloodiesTests
         Host.RunFrames(1);
         Assert.False(sorra);
         Assert.Equal(floodies - 10 + 3000, rellotge.GetCurrentFloodies());
+
+        // The skin hidden, then restored before it is gone, comes back whole.
+        dissolvePart part = e.Jugador.GetComponentInChildren<dissolvePart>();
+        part.AmagarSkin();
+        Host.RunFrames(10);
+        part.RestaurarSkin();
+        Host.RunFrames(100);
+        Assert.True(pell.GetFloat("_Cutoff") > 99.9f);
     }
 
     [Fact]
@@ -163,12 +171,14 @@ public class FloodiesTests
         b.esserEnemic.armaduraController.EquiparArmadura(casc);
         DesmembrarPart cap = b.GetComponentInChildren<DesmembrarPart>();
         GameObject peça = cap.membreDesmembrat;
+        Animator animPeça = peça.AddComponent<Animator>();
         Analytics.customEvents.Clear();
 
         Cop(e, cap.transform);
         Assert.True(b.RagdollPhysics().IsDead);
         Assert.True(peça.activeSelf);
         Assert.True(peça.GetComponent<RagdollController>().IsDead);
+        Assert.False(animPeça.enabled);
         Assert.Null(peça.transform.parent);
         Assert.Equal(Vector3.zero, cap.transform.localScale);
         Rigidbody rb = peça.GetComponent<Rigidbody>();
@@ -210,6 +220,29 @@ public class FloodiesTests
         Assert.Equal(Vector3.one, cap.transform.localScale);
         // Uncut, a dead body is pinned to the axe by the bone it was hit on.
         Assert.Equal(mor, cap.GetComponent<FixedJoint>() != null);
+    }
+
+    /// <summary>The pin of a cut is that hit's own; a spiky axe pins a body once.</summary>
+    [Fact]
+    public void LaDestralNoClavaElMortSeguentNiDuesVegadesElMateixCos()
+    {
+        Escena e = Escena.Construir();
+        e.Arma.GetComponent<AtMaterialItems>().durabilitat = 2000;
+        AgafarDestral(e);
+        MedielerEnemicController primer = Bandit(e, 1);
+        DesmembrarPart cap = primer.GetComponentInChildren<DesmembrarPart>();
+        Cop(e, cap.transform);
+        Assert.NotNull(cap.membreDesmembrat.GetComponent<FixedJoint>());
+        MedielerEnemicController segon = Bandit(e, 1);
+        Cop(e, Espina(segon));
+        Assert.True(segon.RagdollPhysics().IsDead);
+        Assert.Null(Espina(segon).GetComponent<FixedJoint>());
+
+        e.Arma.GetComponent<ImpacteArma>().alwaysSpiky = true;
+        MedielerEnemicController tercer = Bandit(e, 100000);
+        Cop(e, Espina(tercer));
+        Cop(e, Espina(tercer));
+        Assert.Single(Espina(tercer).GetComponents<FixedJoint>());
     }
 
     [Fact]

@@ -26,6 +26,8 @@ public class OnadesTests
         Assert.Equal(0, llum.intensity);
         Assert.False(flama.isPlaying);
         Assert.All(e.Spawn.GetComponentsInChildren<Rigidbody>(), rb => Assert.True(rb.isKinematic));
+        // A second zone, with the same spawner, that the player does not enter.
+        EnemyWaves altra = Object.Instantiate(e.ZonaEnemics);
 
         e.ZonaEnemics.SendMessage("OnTriggerEnter", Os(e.Esser, TipusPartCos.TroncSuperior));
         Host.RunFrames(1);
@@ -36,6 +38,7 @@ public class OnadesTests
         // One enemy about every 3 s at the spawn point, with the scene's camera shake and camera, up to 2.
         Host.RunFrames(140);
         Assert.Empty(Nascuts(e));
+        Assert.Equal(0, altra.timer);
         Host.RunFrames(10);
         MedielerEnemicController primer = Assert.Single(Nascuts(e));
         Comu.Igual(e.Spawn.spawnPoint.position, primer.transform.position);
