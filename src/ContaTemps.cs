@@ -4,7 +4,6 @@ public class ContaTemps
 {
     public bool countdown = true;
     float time;
-    int waitTime;
 
 
     public bool ContaSegons(int waitSec)

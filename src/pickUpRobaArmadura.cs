@@ -85,13 +85,8 @@ public class pickUpRobaArmadura : MonoBehaviour
                 item.GetPartPerEquipar().evc = evc;
             }
             VestimentaController vc = evc.GetComponentInChildren<VestimentaController>();
-            Vestimenta anterior = vc.GetPartVestimenta(vestimenta.ubicacioGenerica);
+            // The garment it replaces is unparented there and left on the floor.
             vc.EquiparVestimentaSeleccionada(vestimenta);
-            // The garment taken off in its place is left on the floor.
-            if (anterior != null)
-            {
-                anterior.transform.SetParent(null);
-            }
             vc.TermicVestimentaRecalculant();
         }
     }
