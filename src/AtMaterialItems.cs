@@ -41,7 +41,7 @@ public class AtMaterialItems : MonoBehaviour
         {
             // 0 when intact, 1 at zero durability. E.g. 30 of 120 gives 0.75. An original of 0
             // yields NaN or infinity, not an exception.
-            return (1 - (float)durabilitat / (float)durabilitatOriginal);
+            return (1 - (float)durabilitat / durabilitatOriginal);
         }
     }
 

@@ -210,7 +210,6 @@ public class Equipar : MonoBehaviour
         if (blendShapes)
         {
             Mesh mesh = targetMeshRenderer.sharedMesh;
-            string[] s = new string[mesh.blendShapeCount];
             for (int i = 0; i < mesh.blendShapeCount; i++)
             {
                 if (mesh.GetBlendShapeName(i) == partArmaduraMedieler.tArmadura.ToString())

@@ -1,4 +1,5 @@
-using UnityEngine;[System.Serializable]
+using UnityEngine;
+[System.Serializable]
 public class Estat
 {
     private int salut = 1000;

@@ -52,7 +52,7 @@ public class SandClock : MonoBehaviour
 
         // Capacity scales with constitution, e.g. 10000 × 2 = 20000.
         maxFloodies =
-        FloodiesBase *  myself.AtributController().ObtenirHabilitats(TipusGrupSkill.Fisica, TipusAtributsEsserViu.constitucio).ValorFinal;;
+        FloodiesBase *  myself.AtributController().ObtenirHabilitats(TipusGrupSkill.Fisica, TipusAtributsEsserViu.constitucio).ValorFinal;
 
         //En comptes de posar directament el valor a la sorra, primer s'ha de calcular el seu maxim 
         // ja que el rang de valors no és el mateix en una animació
@@ -162,7 +162,7 @@ public class SandClock : MonoBehaviour
     private void CalculaFloodies()
     {
         // Not clamped; it goes negative once damage exceeds the maximum.
-        floodiesActual = (float)maxFloodies - danyAcumulat;
+        floodiesActual = maxFloodies - danyAcumulat;
         if (floodiesActual <= 0)
         {
             
