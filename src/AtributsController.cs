@@ -176,14 +176,14 @@ public class AtributsController : MonoBehaviour
     /// </summary>
     private IEnumerator BonusModificador(modificadors pMod)
     {
-        float tempsPosLluitaStop = 0;
-        while (tempsPosLluitaStop < pMod.duracio)
+        float tempsPassat = 0;
+        while (tempsPassat < pMod.duracio)
         {
-            tempsPosLluitaStop += Time.deltaTime;
+            tempsPassat += Time.deltaTime;
 
             // Checking again avoids one extra frame of waiting once the timer has reached the
             // duration.
-            if (tempsPosLluitaStop <= pMod.duracio)
+            if (tempsPassat <= pMod.duracio)
                 yield return null;
         }
         modificadors auxMod = new modificadors();
@@ -314,11 +314,11 @@ public class AtributsController : MonoBehaviour
         skillUI3d = ui3d;
         ui3d.gameObject.SetActive(true);
         ui3d.InitTarget();
-        float tempsPosLluitaStop = 0;
-        const int tempsReposStop = 3;
-        while (tempsPosLluitaStop < tempsReposStop)
+        float tempsPassat = 0;
+        const int tempsVisible = 3;
+        while (tempsPassat < tempsVisible)
         {
-            tempsPosLluitaStop += Time.deltaTime;
+            tempsPassat += Time.deltaTime;
             yield return null;
         }
 

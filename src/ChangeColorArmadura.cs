@@ -7,7 +7,7 @@ public class ChangeColorArmadura : MonoBehaviour
     public Material armaduraMat;
     Material matAssignat;
     public Material destroyedMat;
-    List<Material> m = new List<Material>();
+    List<Material> materials = new List<Material>();
 
     public Renderer ren;
 
@@ -69,15 +69,15 @@ public class ChangeColorArmadura : MonoBehaviour
     }
 
     /// <summary>
-    /// Changes only the shader of each renderer material, keeping their own textures. It fills m,
+    /// Changes only the shader of each renderer material, keeping their own textures. It fills materials,
     /// which PintarGrauDestruccio later tints.
     /// </summary>
     void AssignarMatFloodieObjecte(bool destruit)
     {
         if (skinnedMaterial)
         {
-            smr.GetMaterials(m);
-            foreach (Material r in m)
+            smr.GetMaterials(materials);
+            foreach (Material r in materials)
             {
                 if (destruit)
                     r.shader = destroyedMat.shader;
@@ -87,8 +87,8 @@ public class ChangeColorArmadura : MonoBehaviour
         }
         else
         {
-            mr.GetMaterials(m);
-            foreach (Material r in m)
+            mr.GetMaterials(materials);
+            foreach (Material r in materials)
             {
                 if (destruit)
                     r.shader = destroyedMat.shader;
@@ -117,7 +117,7 @@ public class ChangeColorArmadura : MonoBehaviour
         // grauDestruccio runs from 0 to 1. For example, 0.5 gives a mix with 2.7 red and 2.7
         // green.
         currentColor = Color.Lerp(healthyColor, destroyedColor, grauDestruccio);
-        foreach (Material r in m)
+        foreach (Material r in materials)
         {
             r.SetColor("EmissionArmadura", currentColor);
             

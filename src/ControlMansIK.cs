@@ -40,22 +40,22 @@ public class ControlMansIK : MonoBehaviour
         return nomIk;
     }
 
-    public void Offsetma(float offset)
+    public void OffsetMa(float offset)
     {
         maOffsetY= offset;
     }
 
-    public void AssignarmaJugador(Transform ma)
+    public void AssignarMaJugador(Transform ma)
     {
         maJugador = ma;
     }
 
-    public void Posicioma(Vector3 pos)
+    public void PosicioMa(Vector3 pos)
     {
         maPosFinal = pos;
     }
 
-    public void Rotacioma(Quaternion rot)
+    public void RotacioMa(Quaternion rot)
     {
         maRotFinal = rot;
     }
@@ -86,7 +86,7 @@ public class ControlMansIK : MonoBehaviour
 
         if(dret){
             // Which hand bone is used depends on dret. This replaces any hand set earlier through
-            // AssignarmaJugador.
+            // AssignarMaJugador.
             maJugador = animator.GetBoneTransform(HumanBodyBones.RightHand);
         }
         else{

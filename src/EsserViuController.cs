@@ -167,12 +167,12 @@ public class EsserViuController : MonoBehaviour
     private IEnumerator ActivarModificador(modificadors _mod)
     {
 
-        float tempsPosLluitaStop = 0;
+        float tempsPassat = 0;
         bool calculatemps = true;
         while (calculatemps)
         {
-            tempsPosLluitaStop += Time.deltaTime;
-            if (tempsPosLluitaStop > _mod.duracio)
+            tempsPassat += Time.deltaTime;
+            if (tempsPassat > _mod.duracio)
             {
                 calculatemps = false;
                 break;

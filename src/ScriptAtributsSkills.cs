@@ -140,9 +140,9 @@ public class AtributsStruct
     /// <returns></returns>
     public int GetNivellsNous()
     {
-        int _nIv = nousNivells;
+        int nivells = nousNivells;
         nousNivells = 0;
-        return _nIv;
+        return nivells;
     }
     /// <summary>
     /// El valor base que l'atribut té sense cap modificació (quan es converteix en aquest, es calcula l'experiencia que es necessari per pujar al següent nivell)

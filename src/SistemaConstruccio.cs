@@ -123,9 +123,9 @@ public class SistemaConstruccio : MonoBehaviour
         }
     }
 
-    public void ShowPreview(RaycastHit hit2)
+    public void ShowPreview(RaycastHit raycastHit)
     {
-        posicioActual = hit2.point;
+        posicioActual = raycastHit.point;
         // Snaps to a grid shifted by offset. With offset 1 and gridSize 2, x = 4.4 gives 3.4 / 2 =
         // 1.7, rounded to 2, times 2 = 4, plus 1 = 5.
         posicioActual -= Vector3.one * offset;
