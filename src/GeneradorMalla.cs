@@ -28,8 +28,8 @@ public class GeneradorMalla
 
         // Centres the grid on the origin. For 241 samples, x runs from -120 to 120, and z from 120
         // down to -120 as i grows.
-        float booleaMapaX = (longitudMapa - 1) / -2f;
-        float bbooleaMapaZ = (amplitudMapa - 1) / 2f;
+        float iniciMapaX = (longitudMapa - 1) / -2f;
+        float iniciMapaZ = (amplitudMapa - 1) / 2f;
 
         // Step between sampled points: LOD 0 gives 1, 1 gives 2, 2 gives 4.
         int nivellDet = levelOfDetail == 0 ? 1 : levelOfDetail * 2;//Si el level of detail es 0->1, sino level of detail * 2
@@ -48,16 +48,11 @@ public class GeneradorMalla
             for (int j = 0; j < longitudMapa; j += nivellDet)
             {
                 //Modifiquem la alçada del terreny segons les dades del mapa i la curva
-                Vector3 nouVertex = new Vector3(booleaMapaX + j, curvaAlçadaMalla.Evaluate(alçadaMapa[j, i]) * (multiplicadorAlçada*100), bbooleaMapaZ - i);
+                Vector3 nouVertex = new Vector3(iniciMapaX + j, curvaAlçadaMalla.Evaluate(alçadaMapa[j, i]) * (multiplicadorAlçada*100), iniciMapaZ - i);
                 dm.ModificarVertex(index, nouVertex);
                 
                 //Ubiquem el bioma segons la alçada en la que es trobi del terreny
-                biomas.UbicarBioma(
-                    new Vector3(
-                        nouVertex.x,
-                        nouVertex.y,
-                        nouVertex.z
-                    ));
+                biomas.UbicarBioma(nouVertex);
 
 
                 // Divides by the full length, not length - 1, so the last vertex gets u = 240/241

@@ -30,7 +30,6 @@ public class OutlineMaterial : MonoBehaviour
         if (isSkin)
         {
             skin = GetComponent<SkinnedMeshRenderer>();
-            Material[] SkinMat = skin.sharedMaterials;
             // The copy lets the outline shader be set without changing the asset shared by other
             // renderers.
             Material newMat = Instantiate(skin.sharedMaterial);
@@ -44,10 +43,10 @@ public class OutlineMaterial : MonoBehaviour
         }
         ren = GetComponent<MeshRenderer>();
         // Creació d'un material nou i equiparlo a la part.
-        Material ren2 = Instantiate(ren.sharedMaterial);
-        ren2.CopyPropertiesFromMaterial(ren.sharedMaterial);
-        ren2.shader = OutlineMat;
-        ren2.SetColor("_ColorBase", ren.sharedMaterial.color);
-        ren.sharedMaterial = ren2;
+        Material nouMaterial = Instantiate(ren.sharedMaterial);
+        nouMaterial.CopyPropertiesFromMaterial(ren.sharedMaterial);
+        nouMaterial.shader = OutlineMat;
+        nouMaterial.SetColor("_ColorBase", ren.sharedMaterial.color);
+        ren.sharedMaterial = nouMaterial;
     }
 }
