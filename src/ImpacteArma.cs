@@ -157,9 +157,8 @@ public class ImpacteArma : MonoBehaviour
 			velZ = hitVelocity.z;
 		hitVelocity = new Vector3(velX, velY, velZ);
 		
-		Vector3 resultatVelocitat = hitVelocity;
 		Debug.DrawLine(posicioImpacte, posicioActual, Color.red, 5f);
-		return resultatVelocitat;
+		return hitVelocity;
 	}
 
 
@@ -173,23 +172,23 @@ public class ImpacteArma : MonoBehaviour
 	/// <param name="die">Si hi ha una victima seleccionada matar-la es part de la tipificacio de atacs</param>
 	public void TargetHitted(Rigidbody objClavat, Vector3 direction, Vector3 rotacio, float força, bool die)
 	{
-		int indexHit = 0;
+		int capesObjectiu = 0;
 		// Set again only by a cut and pin of this hit.
 		clavarDesmembrat = false;
         // A set trap mask takes priority; otherwise the owner's monster layers decide what counts
         // as a target.
         if (trampaLayer.value > 0)
         {
-			indexHit = trampaLayer.value;
+			capesObjectiu = trampaLayer.value;
 		}
         else
         {
-			indexHit = mySelf.monstresCapa.value;
+			capesObjectiu = mySelf.monstresCapa.value;
 		}
 
 		// Layer bit test. For example, layer 9 matches only if bit 1 << 9 (512) is set in the
 		// mask.
-		if ((indexHit & (1 << objClavat.gameObject.layer)) > 0)
+		if ((capesObjectiu & (1 << objClavat.gameObject.layer)) > 0)
 		{
             EsserViuController evcObjecteClavat = objClavat.gameObject.GetComponentInParent<EsserViuController>();
 
@@ -442,7 +441,7 @@ public class ImpacteArma : MonoBehaviour
 	/// <param name="die">Mata al objectiu o l'intenta noquejar</param>
 	public void AtacarEnemic(EsserViuController evcObjecteClavat, Rigidbody clavarObjecte, Vector3 direction, Vector3 rotacio, float força, bool die)
 	{
-		RagdollController eotEnemic = evcObjecteClavat.GetRagdollController();
+		RagdollController ragdollEnemic = evcObjecteClavat.GetRagdollController();
 		BoneController bcObjecteClavat = clavarObjecte.GetComponent<BoneController>();
 		bool armaduraEquipada = false;
 
@@ -463,11 +462,11 @@ public class ImpacteArma : MonoBehaviour
 			direccioAtac = evcObjecteClavat.GetMedielerController().GetDireccioHit(mySelf, die);
 
 		if(direccioAtac != -1)
-            eotEnemic.SetPosicioCop(direccioAtac);
+            ragdollEnemic.SetPosicioCop(direccioAtac);
             
         // A living target reacts only on a killing blow, a trap hit, or when its resistance is
         // below twice the attacker's strength.
-        if (!eotEnemic.IsDead)
+        if (!ragdollEnemic.IsDead)
 		{
 			bool blockAttack = false;
 
@@ -481,23 +480,23 @@ public class ImpacteArma : MonoBehaviour
 			{
 				if (mySelf != null)
 					mySelf.GetMedielerController().EnemiesFocused().EliminarTarget(evcObjecteClavat);
-				eotEnemic.RagdollHitReaction(blockAttack);
+				ragdollEnemic.RagdollHitReaction(blockAttack);
 			}
 			else if (itsatrap)
 			{
-                eotEnemic.RagdollHitReaction(blockAttack);
+                ragdollEnemic.RagdollHitReaction(blockAttack);
             }
 			else if (evcObjecteClavat != null && mySelf != null &&
 				evcObjecteClavat.AtributController().ObtenirHabilitats(TipusGrupSkill.Fisica, TipusAtributsEsserViu.resistencia).ValorFinal
 				<
 				mySelf.AtributController().ObtenirHabilitats(TipusGrupSkill.Fisica, TipusAtributsEsserViu.força).ValorFinal * 2)
 			{
-				if (mySelf.GetMedielerController().EstilDeLluita().estilLluita == global::EnumTipusEstilLluita.ArmaPesada)
+				if (mySelf.GetMedielerController().EstilDeLluita().estilLluita == EnumTipusEstilLluita.ArmaPesada)
 					mySelf.GetMedielerController().SoMedielerRebreCopsForts();
 				else
 					mySelf.GetMedielerController().SoMedielerRebreCopsFluix();
 
-				eotEnemic.RagdollHitReaction(blockAttack);
+				ragdollEnemic.RagdollHitReaction(blockAttack);
 			}
 
 			try
@@ -516,12 +515,12 @@ public class ImpacteArma : MonoBehaviour
 				armaduraEquipada = false;
 			}							
 
-			SangrarEsquitx(direction, força * 1f, armaduraEquipada);
+			SangrarEsquitx(direction, força, armaduraEquipada);
 
 
             // The hit may have killed the target, so armour is checked again and a second splash
             // is played on death.
-            if (eotEnemic.IsDead)
+            if (ragdollEnemic.IsDead)
 			{
 				mySelf.GetMedielerController().EnemiesFocused().EliminarTarget(evcObjecteClavat);
 				try
@@ -557,11 +556,11 @@ public class ImpacteArma : MonoBehaviour
 	/// <summary>
 	/// Atacar objetcbe
 	/// </summary>
-	/// <param name="evcObjecteClavat"></param>
+	/// <param name="dcObjecteClavat"></param>
 	/// <param name="hittingPoint"></param>
 	/// <param name="força"></param>
 	/// <param name="destruir"></param>
-	public void AtacarObjecte(DestruibleController evcObjecteClavat, Vector3 hittingPoint, float força, bool destruir)
+	public void AtacarObjecte(DestruibleController dcObjecteClavat, Vector3 hittingPoint, float força, bool destruir)
 	{
 		// Damage to an object is the force, capped at 2500, minus the object's resistance. The
 		// result can be negative.
@@ -570,11 +569,11 @@ public class ImpacteArma : MonoBehaviour
 
 		if (destruir)
 		{
-			evcObjecteClavat.DestruirObjecte();
+			dcObjecteClavat.DestruirObjecte();
         }
         else
         {
-			evcObjecteClavat.HitttingObjecte((int)força - evcObjecteClavat.CaracteristiquesObjecte()
+			dcObjecteClavat.HitttingObjecte((int)força - dcObjecteClavat.CaracteristiquesObjecte()
 				.ResistenciaFinal(), hittingPoint);
 		}
 	}
