@@ -115,7 +115,7 @@ public class MedielerController : MonoBehaviour
 
     private bool posturaCombatAnimacio = false;
 
-    private Coroutine rer;
+    private Coroutine reposCoroutina;
     private bool startCoRoutine = false;
 
     public GameObject deadMenu;
@@ -902,7 +902,6 @@ public class MedielerController : MonoBehaviour
                 switch (comb)
                 {
                     case 0:
-                        modificadorAguante = modificadorAguante; 
                         break;
                     case 1:
                         modificadorAguante += -30; 
@@ -1250,7 +1249,7 @@ public class MedielerController : MonoBehaviour
 
         // Returns stamina as an integer percent of the maximum. Aguante 99 with cardio 2 (max 198)
         // gives 99·100/198 = 50.
-        return Convert.ToInt32((mySelf.AtributController().SkillsMedieler().EstatPersonatge.Aguante * 100) / aguanteMedieler);
+        return (mySelf.AtributController().SkillsMedieler().EstatPersonatge.Aguante * 100) / aguanteMedieler;
     }
 
     protected virtual void AccionsMedieler()
@@ -1294,7 +1293,7 @@ public class MedielerController : MonoBehaviour
             moventMedieler = true;
             caminarJugador = limitsMoviment;
             stopMoviment = 0;
-            anim.SetInteger("StopMoviment", (int)stopMoviment);
+            anim.SetInteger("StopMoviment", stopMoviment);
         }
         else
         {
@@ -1304,7 +1303,7 @@ public class MedielerController : MonoBehaviour
             {
                 estatMoviment = EnumEstatMoviment.Idle;
             }
-            anim.SetInteger("StopMoviment", (int)stopMoviment);
+            anim.SetInteger("StopMoviment", stopMoviment);
             moventMedieler = false;
         }
     }
@@ -1386,7 +1385,7 @@ public class MedielerController : MonoBehaviour
             {
                 Debug.Log("ComençaCorutina de Estat de Repos");
                 startCoRoutine = true;
-                rer = StartCoroutine(RecuperaEstatRepos());
+                reposCoroutina = StartCoroutine(RecuperaEstatRepos());
             }
         }
         else if (posLluita > 0 && startCoRoutine)
@@ -1397,9 +1396,9 @@ public class MedielerController : MonoBehaviour
 
     private void CancelarCansamentCoroutine()
     {
-        if (rer != null)
+        if (reposCoroutina != null)
         {
-            StopCoroutine(rer);
+            StopCoroutine(reposCoroutina);
         }
 
         startCoRoutine = false;
@@ -2433,7 +2432,7 @@ public class MedielerController : MonoBehaviour
             // Attacker strength over own resistance, rounded up. When the character has no
             // floodies and the ratio is above 4, the direction code is multiplied by 100. Strength
             // 9 against resistance 2 gives 4.5, then 5, so a direction code of 2 becomes 200.
-            double formula = (double)atkForce.ValorFinal / (double)defResistence.ValorFinal;
+            double formula = (double)atkForce.ValorFinal / defResistence.ValorFinal;
             double f = System.Math.Ceiling(formula);
             Debug.Log("Resultat de la divisio: " + f);
             if (f > 4)

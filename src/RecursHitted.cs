@@ -1,4 +1,3 @@
-using System;
 using UnityEngine.Rendering;
 using UnityEngine;
 using UnityEngine.UI;
@@ -137,7 +136,7 @@ public class RecursHitted : MonoBehaviour
     {
         float efficiency = 0;
         // The sum of strength, dexterity and precision, divided by 30. Example: 10+10+10 gives 1.
-        efficiency = Convert.ToSingle(
+        efficiency = (
             guerrer.AtributController().ObtenirHabilitats(TipusGrupSkill.Fisica, TipusAtributsEsserViu.força).ValorFinal
             + guerrer.AtributController().ObtenirHabilitats(TipusGrupSkill.Fisica, TipusAtributsEsserViu.destresa).ValorFinal
             + guerrer.AtributController().ObtenirHabilitats(TipusGrupSkill.Fisica, TipusAtributsEsserViu.precisio).ValorFinal) / 30f;
