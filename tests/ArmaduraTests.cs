@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 6: the armour inventory (pick up, open, browse, wear, drop, close), armour that defends, and clothing; then
+/// The armour inventory (pick up, open, browse, wear, drop, close), armour that defends, and clothing; then
 /// the rules they rest on.
 /// </summary>
 public class ArmaduraTests

@@ -51,7 +51,7 @@ internal static class Cops
 }
 
 /// <summary>
-/// Job 3: pick up a weapon, hit with it, wear and break it, throw it, fists and breakable objects; then the rules.
+/// Pick up a weapon, hit with it, wear and break it, throw it, fists and breakable objects; then the rules.
 /// </summary>
 public class ArmesTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 15 and 16 (catapult): a bomb loaded on the catapult, fired and landing; then the fall heights, the armed bomb
+/// A bomb loaded on the catapult, fired and landing; then the fall heights, the armed bomb
 /// and the shrapnel smoke. The stand-in does not integrate bodies, so the test moves the bomb as the physics would.
 /// </summary>
 public class BombesTests
@@ -42,7 +42,7 @@ public class BombesTests
     }
 
     private static List<GameObject> Trobats(Vector3 lloc, string nom, float radi = 0.5f) =>
-        Physics.OverlapSphere(lloc, radi, 1 << 2).Select(c => c.gameObject).Where(go => go.name == nom + "(Clone)").ToList();
+        Physics.OverlapSphere(lloc, radi, Physics.IgnoreRaycastLayer).Select(c => c.gameObject).Where(go => go.name == nom + "(Clone)").ToList();
 
     [Fact]
     public void LaCatapultaLlançaUnaBombaQueEsclataEnCaure()

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 13: the shop's article for sale, the client standing in the shop and the purchase; then the tier odds, the category's
+/// The shop's article for sale, the client standing in the shop and the purchase; then the tier odds, the category's
 /// colour, combo and materials, and the outline.
 /// </summary>
 public class BotigaTests

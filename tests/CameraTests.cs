@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 17: the player's camera follows and looks, backs off to breakable walls, shakes on hits and orbits; the medieler
+/// The player's camera follows and looks, backs off to breakable walls, shakes on hits and orbits; the medieler
 /// aims a throw at the mouse; then the rules those rest on.
 /// </summary>
 public class CameraTests

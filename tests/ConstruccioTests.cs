@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 12: build mode, the snapped and turned preview, placing and blocking; then the rules around it.
+/// Build mode, the snapped and turned preview, placing and blocking; then the rules around it.
 /// </summary>
 public class ConstruccioTests
 {

@@ -10,7 +10,7 @@ using Xunit;
 #pragma warning disable SYSLIB0011 // the game saves with BinaryFormatter
 
 /// <summary>
-/// Job 8: a character's data saved and loaded into the player, shown by the status at Start; then the rules of jobs,
+/// A character's data saved and loaded into the player, shown by the status at Start; then the rules of jobs,
 /// resources and materials. The save goes under the user's documents: each test gives it a fresh home folder.
 /// </summary>
 public class DadesPersonatgeTests : IDisposable

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 16: the world props: the player's footsteps, hair and blood while walking, the weapon in reach spinning, the
+/// The world props: the player's footsteps, hair and blood while walking, the weapon in reach spinning, the
 /// barrel shattering, clouds, painted elements and the dummy's push.
 /// </summary>
 public class ElementsMonTests

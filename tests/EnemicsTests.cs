@@ -3,7 +3,7 @@ using UnityEngine.Analytics;
 using Xunit;
 
 /// <summary>
-/// Job 9: an enemy wakes armed and armoured, sees the player, approaches, fights and tires; then the rules of its
+/// An enemy wakes armed and armoured, sees the player, approaches, fights and tires; then the rules of its
 /// sight, attitudes, distance bands and death.
 /// </summary>
 public class EnemicsTests

@@ -5,7 +5,7 @@ using UnityEngine.Rendering.Universal;
 using Xunit;
 
 /// <summary>
-/// Jobs 4 and 5: floodies drain, hits dissolve, sand heals, death to ragdoll, the essence crystal, dismemberment and
+/// Floodies drain, hits dissolve, sand heals, death to ragdoll, the essence crystal, dismemberment and
 /// the floodies view with its sand time; then the rules they rest on.
 /// </summary>
 public class FloodiesTests

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 7: the player's skills gain experience and levels, with the level-up sound, marker and labels; then the rules
+/// The player's skills gain experience and levels, with the level-up sound, marker and labels; then the rules
 /// the skills rest on.
 /// </summary>
 public class HabilitatsTests

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 18: each IK pass sets the medieler's Animator goals for feet and hands from their targets and weights, and sets
+/// Each IK pass sets the medieler's Animator goals for feet and hands from their targets and weights, and sets
 /// the weights to 0 when off.
 /// </summary>
 public class IKTests

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 2: the fight stance, combos, guard, dash, the ultimate attack and tiredness; then the rules they rest on.
+/// The fight stance, combos, guard, dash, the ultimate attack and tiredness; then the rules they rest on.
 /// </summary>
 public class LluitaTests
 {

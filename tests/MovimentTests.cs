@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 1: move, run and jump, with stamina; then the rules the medieler's movement rests on.
+/// Move, run and jump, with stamina; then the rules the medieler's movement rests on.
 /// </summary>
 public class MovimentTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 11: target lock, its marker, the wheel and the turn toward the target; then when an enemy becomes a target.
+/// Target lock, its marker, the wheel and the turn toward the target; then when an enemy becomes a target.
 /// </summary>
 public class ObjectiusTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 10: the player entering the enemy zone starts a wave from the spawner, which stops when its enemies are gone;
+/// The player entering the enemy zone starts a wave from the spawner, which stops when its enemies are gone;
 /// then who may start one, and a fire that creatures light.
 /// </summary>
 public class OnadesTests

@@ -3,7 +3,7 @@ using UnityEngine.VFX;
 using Xunit;
 
 /// <summary>
-/// Job 14: the terrain mesh from a height map, filed by biome; then the biome bands, and setting objects and effects
+/// The terrain mesh from a height map, filed by biome; then the biome bands, and setting objects and effects
 /// on the ground below.
 /// </summary>
 public class TerrenyTests
